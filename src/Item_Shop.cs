@@ -117,7 +117,7 @@ public class Item_Shop : UIItem {
                 }
                 if (UserManager.UserTicket >= vo.Score)
                 {
-                    UI.EnterUI<UI_Ex_Amount>(GameEnum.All).InitData(null, vo, db_item);
+                    UI.EnterUI<UI_Ex_Amount>(GameEnum.All).InitData(null, vo, db_item, -1, -1, -1);
                 }
                 else
                 {

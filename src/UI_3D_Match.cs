@@ -29,7 +29,7 @@ public class UI_3D_Match : UILayer
 
 	private float __time;
 
-	public void InitData(float delay)
+	public void InitData(float delay = 0f)
 	{
 		mDelay = delay;
 		if (mDelay > 0)

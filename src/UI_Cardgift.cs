@@ -106,7 +106,7 @@ public class UI_Cardgift : UILayer
 				this.mSendGameID = cMD_GP_UserRet.GameID;
 				this.mSendNickname = cMD_GP_UserRet.NickName;
 				this.SetState(1);
-				UserManager.SetPlayerIcon(this.mTexturePlayer, (int)cMD_GP_UserRet.FaceID);
+				UserManager.SetPlayerIcon(this.mTexturePlayer, (ushort)cMD_GP_UserRet.FaceID);
 				UserManager.SetIconFrame(this.mSprFrame, (int)cMD_GP_UserRet.VipLevel);
 				UserManager.SetVIP(this.mLbVIP, (int)cMD_GP_UserRet.VipLevel);
 				this.mLbLv.text = string.Format("{0}级", cMD_GP_UserRet.UserLevel);

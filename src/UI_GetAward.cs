@@ -174,7 +174,7 @@ public class UI_GetAward : UILayer
 		{
 			Item_GetAward item_GetAward = UnityEngine.Object.Instantiate<Item_GetAward>(mItemAward, mGridItem.transform);
 			item_GetAward.gameObject.SetActive(value: true);
-			item_GetAward.InitData(item.vo_item, item.count, item.vip);
+			item_GetAward.InitData(item.vo_item, item.count, true);
 			list.Add(item_GetAward);
 		}
 		// The template is hidden only after cloning, and Reposition runs before slot positions are

@@ -234,7 +234,7 @@ public class UI_Login_New : UILayer
         dialog_register.Hide();
         dialog_xieyi.Hide();
 
-        GameUtils.DownLoadWWW(this, "https://download.fishgame.example/fish3d/ver_1_0_0_14/Fish3DConfig.xml?" + DateTime.Now.Ticks, (UnityWebRequest www) =>
+        GameUtils.DownLoadWWW(this, GameConfig.ServerConfURL + "?" + DateTime.Now.Ticks, (UnityWebRequest www) =>
         {
             if (www.responseCode == 200 &&GameParams.PraseServerConfXML(www.downloadHandler.data))
             {

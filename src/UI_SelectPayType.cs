@@ -14,7 +14,7 @@ public class UI_SelectPayType : UILayer
     /// Must run before a pay button is pressed, because Pay reads msg_pay. ui may be null; when
     /// set, it is closed along with this picker after a successful payment.
     /// </summary>
-    public void InitData(PayItem item, UILayer ui)
+    public void InitData(PayItem item, UILayer ui = null)
     {
         this.msg_pay = item;
         this.ui = ui;

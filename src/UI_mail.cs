@@ -330,13 +330,13 @@ public class UI_mail : UILayer
 			// A count above int.MaxValue becomes negative in this cast.
 			this.mCount = (int)num;
 
-			BagManager.SetItemInfo(this.mSprIcon, this.mLbNum, this.vo, new int?(this.mCount));
+			BagManager.SetItemInfo(this.mSprIcon, this.mLbNum, this.vo, this.mCount);
 		}
 
 		public override void OnButtonClick(GameObject obj)
 		{
 			if (obj.name == "item_spr_icon")
-				BagManager.ShowItemInfo(this.mTf.position, this.vo, new int?(this.mCount));
+				BagManager.ShowItemInfo(this.mTf.position, this.vo, this.mCount);
 		}
 
 		public override void OnNodeAsset(string name, Transform tf)

@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// The host's commands: show, click, type, key, wait, quit.
+/// </summary>
+public static class HostCommands
+{
+    public static bool Quit;
+
+    public static void Execute(string line, FrameRunner frames, TextWriter output)
+    {
+        string[] parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+        if (parts.Length == 0)
+        {
+            return;
+        }
+        string arg = parts.Length > 1 ? parts[1] : string.Empty;
+        switch (parts[0])
+        {
+            case "show":
+                Show(output);
+                break;
+            case "click":
+                Click(arg, output);
+                break;
+            case "type":
+                GameObject input = Find(arg, obj => obj.GetComponent<UIInput>() != null);
+                if (input == null)
+                {
+                    output.WriteLine("no input " + arg);
+                    break;
+                }
+                input.GetComponent<UIInput>().value = parts.Length > 2 ? parts[2] : string.Empty;
+                break;
+            case "key":
+                Input.PressKey(Enum.Parse<KeyCode>(arg));
+                break;
+            case "wait":
+                frames.RunFor(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
+                break;
+            case "quit":
+                Quit = true;
+                break;
+            default:
+                output.WriteLine("unknown command " + parts[0]);
+                break;
+        }
+    }
+
+    /// <summary>
+    /// Scene roots and the UI root's windows, the topmost first; inside each, in the order of the view.
+    /// </summary>
+    static IEnumerable<Transform> TopFirst()
+    {
+        foreach (GameObject root in EngineLoop.Roots.Reverse())
+        {
+            if (!root.activeInHierarchy)
+            {
+                continue;
+            }
+            for (int i = root.transform.childCount - 1; i >= 0; i--)
+            {
+                foreach (Transform tf in Walk(root.transform.GetChild(i)))
+                {
+                    yield return tf;
+                }
+            }
+            yield return root.transform;
+        }
+    }
+
+    static IEnumerable<Transform> Walk(Transform tf)
+    {
+        if (!tf.gameObject.activeInHierarchy)
+        {
+            yield break;
+        }
+        yield return tf;
+        for (int i = 0; i < tf.childCount; i++)
+        {
+            foreach (Transform child in Walk(tf.GetChild(i)))
+            {
+                yield return child;
+            }
+        }
+    }
+
+    static string PathOf(Transform tf)
+    {
+        return tf.parent == null ? tf.name : PathOf(tf.parent) + "/" + tf.name;
+    }
+
+    static GameObject Find(string name, Func<GameObject, bool> match)
+    {
+        Transform found = TopFirst().FirstOrDefault(tf => (tf.name == name || PathOf(tf).EndsWith("/" + name)) && match(tf.gameObject));
+        return found == null ? null : found.gameObject;
+    }
+
+    static bool IsClickable(GameObject obj)
+    {
+        BoxCollider box = obj.GetComponent<BoxCollider>();
+        return box != null && box.enabled;
+    }
+
+    static void Click(string name, TextWriter output)
+    {
+        GameObject obj = Find(name, IsClickable);
+        if (obj == null)
+        {
+            output.WriteLine("nothing to click: " + name);
+            return;
+        }
+        if (obj.GetComponent<UIWidget>() == null && obj.GetComponent<UIEventListener>() == null)
+        {
+            Input.PointAt(obj);
+            return;
+        }
+        UIEventListener listener = obj.GetComponent<UIEventListener>();
+        if (listener != null && listener.onClick != null)
+        {
+            listener.onClick(obj);
+        }
+        foreach (MonoBehaviour mb in obj.GetComponents<MonoBehaviour>())
+        {
+            MethodInfo method = mb.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+            if (method != null && mb.enabled)
+            {
+                method.Invoke(mb, null);
+            }
+        }
+    }
+
+    static void Show(TextWriter output)
+    {
+        foreach (GameObject root in EngineLoop.Roots)
+        {
+            ShowNode(root.transform, 0, output);
+        }
+    }
+
+    static void ShowNode(Transform tf, int depth, TextWriter output)
+    {
+        if (!tf.gameObject.activeInHierarchy)
+        {
+            return;
+        }
+        UILabel label = tf.GetComponent<UILabel>();
+        UIInput input = tf.GetComponent<UIInput>();
+        UISprite sprite = tf.GetComponent<UISprite>();
+        bool clickable = IsClickable(tf.gameObject);
+        if (label != null || input != null || sprite != null || clickable)
+        {
+            string text = new string(' ', depth * 2) + tf.name;
+            if (label != null)
+            {
+                text += " \"" + label.text + "\"";
+            }
+            if (input != null)
+            {
+                text += " {" + input.value + "}";
+            }
+            if (sprite != null)
+            {
+                text += " <" + sprite.spriteName + ">";
+            }
+            if (clickable)
+            {
+                text += " *";
+            }
+            output.WriteLine(text);
+            depth++;
+        }
+        for (int i = 0; i < tf.childCount; i++)
+        {
+            ShowNode(tf.GetChild(i), depth, output);
+        }
+    }
+}

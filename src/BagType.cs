@@ -1,0 +1,8 @@
+/// <summary>
+/// The tab UI_Bag opens on.
+/// </summary>
+public enum BagType
+{
+    Cannon,
+    Item,
+}

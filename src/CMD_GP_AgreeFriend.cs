@@ -1,0 +1,6 @@
+/// <summary>
+/// Registered on SUB_GP_AGREE_FRIEND. The client reads no field of it.
+/// </summary>
+public class CMD_GP_AgreeFriend : NetCmdBase
+{
+}

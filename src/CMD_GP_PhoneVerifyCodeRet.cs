@@ -1,0 +1,6 @@
+/// <summary>
+/// Registered on SUB_GP_PHONE_VERIFY_CODE. The client reads no field of it.
+/// </summary>
+public class CMD_GP_PhoneVerifyCodeRet : NetCmdBase
+{
+}

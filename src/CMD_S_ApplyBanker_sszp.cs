@@ -1,0 +1,6 @@
+/// <summary>
+/// Registered on SUB_C_SET_LAUNCHER. The client reads no field of it.
+/// </summary>
+public class CMD_S_ApplyBanker_sszp : NetCmdBase
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Registered on SUB_C_SET_LR_MULTI. The client reads no field of it.
+/// </summary>
+public class CMD_S_ChangeBanker_sszp : NetCmdBase
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Registered on SUB_S_CHANGE_BANKER. The client reads no field of it.
+/// </summary>
+public class CMD_S_ClientCfg_lkpy : NetCmdBase
+{
+}

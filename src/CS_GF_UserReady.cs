@@ -1,0 +1,6 @@
+/// <summary>
+/// Registered on SUB_GF_USER_READY. The client reads no field of it.
+/// </summary>
+public class CS_GF_UserReady : NetCmdBase
+{
+}

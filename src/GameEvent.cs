@@ -1,0 +1,35 @@
+/// <summary>
+/// Events sent through EventManager.Notifiy and received by RegisterEvent listeners.
+/// </summary>
+public enum GameEvent
+{
+    NetDisconnect,
+    DrawCallChange,
+    Hall_UserInfoChange,
+    Hall_SCUpdate,
+    Hall_NovicePayRefersh,
+    Hall_Sign,
+    Hall_Share,
+    Hall_MailRefersh,
+    Hall_TGMatchAward,
+    Hall_ActivityRefersh,
+    Hall_NoviceTaskRefersh,
+    Hall_PayUpdate,
+    Hall_PayFinsih,
+    Hall_HZBTipRefersh,
+    UserLvInfoChange,
+    UserEnterTable,
+    UserLeaveTable,
+    ChangeNickName,
+    ItemUpdate,
+    Bag_UpdateItem,
+    Bag_GetExChangeItem,
+    Bag_UpgradeAccount,
+    Mission_StateRefersh,
+    Mission_ChangeEnergy,
+    Fish3D_Lottery,
+    Fish3D_RedBattTip,
+    YYC_LvChange,
+    YYC_FryChange,
+    YYC_GoldPigChange,
+}

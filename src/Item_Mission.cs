@@ -1,0 +1,83 @@
+using UnityEngine;
+
+/// <summary>
+/// 每日任务的一行：完成后领取能量，未完成时前往
+/// </summary>
+public class Item_Mission : UIItem
+{
+    public UILabel mLbInfo;
+    public UILabel mLbPro;
+    public UISprite mSprEnergy;
+    public UILabel mLbEnergy;
+    public GameObject mBtnGet;
+    public GameObject mBtnGo;
+    public GameObject mObjGeted;
+
+    public MissionManager.MissionInfo info;
+
+    public void InitData(MissionManager.MissionInfo info)
+    {
+        this.info = info;
+        mLbInfo.text = string.Format(StringTable.GetString(info.vo_task.Text), info.vo_task.Value0);
+        mLbEnergy.text = string.Format("x{0}", info.vo_task.Energy);
+        RefershState();
+    }
+
+    public void RefershState()
+    {
+        mLbPro.text = string.Format("{0}/{1}", Mathf.Min((int)info.msg_task.Progress, info.vo_task.Value0), info.vo_task.Value0);
+        mObjGeted.SetActive(info.IsGet);
+        mBtnGet.SetActive(!info.IsGet && info.IsFinish);
+        mBtnGo.SetActive(!info.IsGet && !info.IsFinish);
+    }
+
+    public override void OnButtonClick(GameObject obj)
+    {
+        switch (obj.name)
+        {
+            case "item_btn_get":
+                SingleTon<HttpServer>.Instance.Send(NetCmdType.SUB_GP_TASK_ENERGY_GET, new CMD_GP_TaskEnergyGet()
+                {
+                    UserID = UserManager.UserID,
+                    TaskID = (uint)info.vo_task.ID,
+                    szMachineID = GameUtils.GetMachineID(),
+                    LogonCode = UserManager.LogonCode,
+                });
+                break;
+            case "item_btn_go":
+                if (MissionManager.QuickGo(info.vo_task.Type, info.vo_task.Room))
+                {
+                    UI.ExitUI<UI_Mission>();
+                }
+                break;
+        }
+    }
+
+    public override void OnNodeAsset(string name, Transform tf)
+    {
+        switch (name)
+        {
+            case "item_lb_info":
+                mLbInfo = tf.GetComponent<UILabel>();
+                break;
+            case "item_lb_pro":
+                mLbPro = tf.GetComponent<UILabel>();
+                break;
+            case "item_spr_energy":
+                mSprEnergy = tf.GetComponent<UISprite>();
+                break;
+            case "item_lb_energy":
+                mLbEnergy = tf.GetComponent<UILabel>();
+                break;
+            case "item_btn_get":
+                mBtnGet = tf.gameObject;
+                break;
+            case "item_btn_go":
+                mBtnGo = tf.gameObject;
+                break;
+            case "item_spr_geted":
+                mObjGeted = tf.gameObject;
+                break;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Animation states of the pufferfish (FSMManager.ChangeState).
+/// </summary>
+public enum RoleStateType
+{
+    ToBig,
+    Hurt,
+    Boom,
+    Dead,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Registered on SUB_S_LOTTERY_AWARD. The client reads no field of it.
+/// </summary>
+public class SC_GR_LotteryAward : NetCmdBase
+{
+}

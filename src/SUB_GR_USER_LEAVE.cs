@@ -1,0 +1,6 @@
+/// <summary>
+/// Registered on SUB_GR_USER_LEAVE. The client reads no field of it.
+/// </summary>
+public class SUB_GR_USER_LEAVE : NetCmdBase
+{
+}

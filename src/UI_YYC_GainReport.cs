@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// 鱼乐场收益报告
+/// </summary>
+public class UI_YYC_GainReport : UILayer
+{
+    public override void OnNodeLoad()
+    {
+        if (!GameConfig.IsUI720)
+        {
+            mTf.localScale = Vector3.one * 1.5f;
+        }
+    }
+
+    public override void OnButtonClick(GameObject obj)
+    {
+        switch (obj.name)
+        {
+            case "btn_close":
+                Close();
+                break;
+        }
+    }
+}
