@@ -157,19 +157,26 @@ public static class GameUtils
         float total = 0;
         for (int i = 0; i < text.Length; i++)
         {
-            total += text[i] > 0xff ? size : size / 2;
+            total += CharWidth(text[i], size);
             if (total > width)
             {
-                float dot_width = size * 1.5f;
+                // total now holds text[0..i); drop characters until "..." fits too.
+                total -= CharWidth(text[i], size);
+                float dot_width = CharWidth('.', size) * 3;
                 while (i > 0 && total + dot_width > width)
                 {
                     i--;
-                    total -= text[i] > 0xff ? size : size / 2;
+                    total -= CharWidth(text[i], size);
                 }
                 return text.Substring(0, i) + "...";
             }
         }
         return text;
+    }
+
+    static float CharWidth(char c, float size)
+    {
+        return c > 0xff ? size : size / 2;
     }
 
     /// <summary>

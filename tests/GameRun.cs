@@ -12,8 +12,12 @@ public class GameRun
 {
     readonly FrameRunner mFrames = new FrameRunner() { RealTime = false };
 
-    public GameRun()
+    public GameRun(bool with_server = true)
     {
+        if (with_server)
+        {
+            TestServer.Start();
+        }
         EngineLoop.Reset();
         PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "prefs_" + Guid.NewGuid().ToString("N") + ".json");
         new GameObject("MainEntrace").AddComponent<MainEntrace>();
@@ -34,5 +38,21 @@ public class GameRun
     public string Show()
     {
         return Do("show");
+    }
+
+    /// <summary>
+    /// Runs frames, giving the network threads real time, until the screen shows text (at most 10 s);
+    /// returns the screen.
+    /// </summary>
+    public string WaitFor(string text)
+    {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        string screen = Show();
+        while (!screen.Contains(text) && clock.Elapsed.TotalSeconds < 10)
+        {
+            System.Threading.Thread.Sleep(20);
+            screen = Show();
+        }
+        return screen;
     }
 }

@@ -74,7 +74,9 @@ public class PlazaServer
             foreach (NetCmdPack pack in packs)
             {
                 ServerData.Print(mData.Describe(pack, true));
-                byte[] frames = mData.GetReplies(pack.cmdTypeId);
+                Dictionary<string, string> known = new Dictionary<string, string>();
+                ServerData.AddFields(pack, known);
+                byte[] frames = mData.GetReplies(pack.cmdTypeId, known);
                 replies.Write(frames, 0, frames.Length);
             }
             response.ContentType = "application/octet-stream";

@@ -1,6 +1,6 @@
 // Stand-in for a room (game) server: TCP on 127.0.0.1:room_port. On connect it pushes the data
 // file's "on_connect" messages; each request frame is printed and answered with the frames the
-// data file lists for it.
+// data file lists for it (a reply's "when" may test fields of earlier requests on the connection).
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -44,6 +44,7 @@ public class RoomServer
         byte[] buffer = new byte[64 * 1024];
         int count = 0;
         List<NetCmdPack> packs = new List<NetCmdPack>();
+        Dictionary<string, string> known = new Dictionary<string, string>();
         try
         {
             stream.Write(push, 0, push.Length);
@@ -65,7 +66,8 @@ public class RoomServer
                 foreach (NetCmdPack pack in packs)
                 {
                     ServerData.Print(mData.Describe(pack, false));
-                    byte[] frames = mData.GetReplies(pack.cmdTypeId);
+                    ServerData.AddFields(pack, known);
+                    byte[] frames = mData.GetReplies(pack.cmdTypeId, known);
                     stream.Write(frames, 0, frames.Length);
                 }
                 packs.Clear();

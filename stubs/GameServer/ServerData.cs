@@ -81,16 +81,52 @@ public class ServerData
     }
 
     /// <summary>
-    /// The frames that answer a request, in file order.
+    /// The frames that answer a request, in file order. A reply with "when": {"Field": value, ...}
+    /// is sent only where each field has that value in the request or, on a room connection, in an
+    /// earlier request of the same connection (known holds both).
     /// </summary>
-    public byte[] GetReplies(int code)
+    public byte[] GetReplies(int code, Dictionary<string, string> known)
     {
         List<JsonElement> list;
         if (mReplies.TryGetValue(code, out list))
         {
-            return ToFrames(list);
+            return ToFrames(list.FindAll(reply => Matches(reply, known)));
         }
         return new byte[0];
+    }
+
+    static bool Matches(JsonElement reply, Dictionary<string, string> known)
+    {
+        JsonElement when;
+        if (!reply.TryGetProperty("when", out when))
+        {
+            return true;
+        }
+        foreach (JsonProperty cond in when.EnumerateObject())
+        {
+            string value;
+            string want = cond.Value.ValueKind == JsonValueKind.String ? cond.Value.GetString() : cond.Value.GetRawText();
+            if (!known.TryGetValue(cond.Name, out value) || value != want)
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// Adds the request's fields (name and printed value) to known.
+    /// </summary>
+    public static void AddFields(NetCmdPack pack, Dictionary<string, string> known)
+    {
+        object msg = DecodeRequest(pack);
+        if (msg != null)
+        {
+            foreach (KeyValuePair<FieldInfo, TypeInfoAttribute> item in NetCmdMapping.GetLayout(msg.GetType()))
+            {
+                known[item.Key.Name] = Format(item.Key.GetValue(msg));
+            }
+        }
     }
 
     public byte[] GetOnConnect()
