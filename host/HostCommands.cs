@@ -20,6 +20,12 @@ public static class HostCommands
             return;
         }
         string arg = parts.Length > 1 ? parts[1] : string.Empty;
+        // A name with spaces is given in double quotes, as in the views: click "btn_getcode "
+        string rest = line.Trim().Substring(parts[0].Length).TrimStart();
+        if (rest.StartsWith("\"") && rest.IndexOf('"', 1) > 0)
+        {
+            arg = rest.Substring(1, rest.IndexOf('"', 1) - 1);
+        }
         switch (parts[0])
         {
             case "show":
@@ -95,9 +101,18 @@ public static class HostCommands
         return tf.parent == null ? tf.name : PathOf(tf.parent) + "/" + tf.name;
     }
 
+    /// <summary>
+    /// NAME#N is the Nth of the nodes that NAME finds (rows cloned from one template share a name).
+    /// </summary>
     static GameObject Find(string name, Func<GameObject, bool> match)
     {
-        Transform found = TopFirst().FirstOrDefault(tf => (tf.name == name || PathOf(tf).EndsWith("/" + name)) && match(tf.gameObject));
+        int index = 1;
+        int hash = name.LastIndexOf('#');
+        if (hash > 0 && int.TryParse(name.Substring(hash + 1), out index))
+        {
+            name = name.Substring(0, hash);
+        }
+        Transform found = TopFirst().Where(tf => (tf.name == name || PathOf(tf).EndsWith("/" + name)) && match(tf.gameObject)).Skip(index - 1).FirstOrDefault();
         return found == null ? null : found.gameObject;
     }
 

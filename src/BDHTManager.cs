@@ -59,6 +59,12 @@ public static class BDHTManager
     public static ushort CurItemMulti;
 
     public static List<RoomInfo> mRoomList = new List<RoomInfo>();
+
+    /// <summary>
+    /// True when the logon sits in the dearest affordable room at once (quick start, missions);
+    /// false when it opens the room list (the lobby's puffer button).
+    /// </summary>
+    public static bool mSitMax;
     public static ItemInfo[] mItemArrary = new ItemInfo[0];
 
     /// <summary>
@@ -121,7 +127,16 @@ public static class BDHTManager
                 }
                 break;
             case NetCmdType.SUB_GR_LOGON_FINISH:
-                SitMaxRoom();
+                if (mSitMax)
+                {
+                    SitMaxRoom();
+                }
+                else
+                {
+                    Tools.HideLoad();
+                    UI.ExitAllUI();
+                    UI.EnterUI<UI_BdhtRoom>(GameEnum.BDHT).InitData();
+                }
                 break;
             // SC_GR_SceneData: the puffer of the table; a score of 0 means none is hatched yet.
             case NetCmdType.SUB_C_MONTH_CARD_AWARD:

@@ -3,8 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Entering the game rooms from the lobby: the fishing rooms, the hero rooms, the pufferfish game
-/// (BDHT) and the fish pond (YYC). Each one takes its room from the plaza's server list
-/// (HallHandle), connects to it, logs on as the lobby's user and sits down.
+/// (BDHT), the fish pond (YYC) and the gomoku room (WZQ). Each one takes its room from the plaza's
+/// server list (HallHandle), connects to it, logs on as the lobby's user and (but gomoku) sits down.
 /// </summary>
 public static class GameManager
 {
@@ -16,6 +16,7 @@ public static class GameManager
     public const int HeroKindID = 5003;
     public const int BDHTKindID = 5010;
     public const int YYCKindID = 5005;
+    public const int WZQKindID = 402;
 
     /// <summary>
     /// The last battle room entered; UI_Herobattle goes back into it when it is a hero room.
@@ -115,6 +116,16 @@ public static class GameManager
     /// </summary>
     public static void EnterBDHTMax()
     {
+        EnterBDHT(true);
+    }
+
+    /// <summary>
+    /// Connects to the pufferfish game; after logon BDHTManager sits in the highest affordable
+    /// room (sit_max) or opens the room list.
+    /// </summary>
+    public static void EnterBDHT(bool sit_max)
+    {
+        BDHTManager.mSitMax = sit_max;
         tagGameServer server = FindServer(BDHTKindID);
         if (server == null)
         {
@@ -144,6 +155,25 @@ public static class GameManager
         Tools.ShowLoad("连接中...", 10);
         RoleManager.Clear();
         NetClient.Connect(server.ServerAddr, server.ServerPort, OnYYCPack, () =>
+        {
+            NetClient.Send(NetCmdType.SUB_GR_LOGON_USERID, CreateLogon(server.KindID, GameConfig.PlazaVersion, GameConfig.PlazaVersion));
+        }, OnConnectFail);
+    }
+
+    /// <summary>
+    /// Connects and logs on to the gomoku room; WZQTableManager handles its packs.
+    /// </summary>
+    public static void EnterWZQ()
+    {
+        tagGameServer server = FindServer(WZQKindID);
+        if (server == null)
+        {
+            Tools.MessageHint("房间暂未开放");
+            return;
+        }
+        Tools.ShowLoad("连接中...", 10);
+        RoleManager.Clear();
+        NetClient.Connect(server.ServerAddr, server.ServerPort, WZQTableManager.OnPack, () =>
         {
             NetClient.Send(NetCmdType.SUB_GR_LOGON_USERID, CreateLogon(server.KindID, GameConfig.PlazaVersion, GameConfig.PlazaVersion));
         }, OnConnectFail);
@@ -219,6 +249,10 @@ public static class GameManager
             // The pond's scene data: the pond opens now.
             case NetCmdType.SUB_C_CLOCK:
                 Tools.HideLoad();
+                break;
+            // Feed and potions the pond's operations use up or give.
+            case NetCmdType.SUB_GR_ITEM_CHANGE:
+                HallHandle.Handle(NetCmdType.SUB_GR_ITEM_CHANGE, pack);
                 break;
         }
         YYCNetHandler.Handle(pack);

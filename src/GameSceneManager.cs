@@ -11,6 +11,8 @@ public static class GameSceneManager
     /// </summary>
     public static void BackToHall(GameEnum game = GameEnum.None, Action call = null)
     {
+        // The pond's fish live outside the windows.
+        YYCFishManager.Clear();
         UI.ExitAllUI();
         UI.EnterUI<UI_Mainmenu>(GameEnum.All).InitData(UI_Mainmenu.Enum_Mode.Main);
         MainEntrace.Instance.EnterNextTick();

@@ -151,6 +151,9 @@ public static class HallHandle
             case NetCmdType.SUB_GP_QUERY_MAIL:
                 MailManager.InitData(pack.ToObj<CMD_GP_MailInfo>());
                 break;
+            case NetCmdType.SUB_GP_OPERATE_MAIL:
+                OnOperateMail(pack.ToObj<CMD_GP_OperateMailRet>());
+                break;
             case NetCmdType.SUB_GP_QUERY_REBATE:
                 OnRebate(pack.ToObj<CMD_GP_RebateRet>());
                 break;
@@ -172,9 +175,12 @@ public static class HallHandle
                 BagManager.SetItemList(pack.ToObj<CMD_UserBagInfo>());
                 break;
             case NetCmdType.SUB_GP_ITEM_NOTIFY:
+                // 出售、合成、购买和赠送等候的就是这两条回复
+                Tools.HideLoad();
                 BagManager.OnItemNotify(pack.ToObj<CMD_GP_Item_Notify>());
                 break;
             case NetCmdType.SUB_GP_GAME_ITEM_USE:
+                Tools.HideLoad();
                 BagManager.OnItemNotify(pack.ToObj<CMD_GP_GameItemUseRet>());
                 break;
             case NetCmdType.SUB_GP_GOODS_GET_LIST_RET:
@@ -205,7 +211,14 @@ public static class HallHandle
             case NetCmdType.SUB_GP_EXCHANGE:
                 {
                     var cmd = pack.ToObj<CMD_GP_ExchangeRet>();
-                    OnTicketSpent(cmd.ResultCode, StaticMn.TryGet(SingleTon<FishConfig>.Instance.mExchangeItems, (int)cmd.ConfigID)?.Score ?? 0, cmd.Number, cmd.DescribeString);
+                    ExchangeItemsVo ex = StaticMn.TryGet(SingleTon<FishConfig>.Instance.mExchangeItems, (int)cmd.ConfigID);
+                    OnTicketSpent(cmd.ResultCode, ex?.Score ?? 0, cmd.Number, cmd.DescribeString);
+                    // 现金红包（道具类型 27）兑换成功后弹出兑换凭证，截图发给客服领取
+                    ItemsVo item = ex == null ? null : StaticMn.TryGet(SingleTon<FishConfig>.Instance.Itemconf, (uint)ex.Item);
+                    if (cmd.ResultCode == 0 && item != null && item.ItemType == 27)
+                    {
+                        UI.EnterUI<UI_Ex_History_27>(GameEnum.All).InitData(item, cmd.Number, cmd.RecordTime, cmd.Status);
+                    }
                     break;
                 }
             case NetCmdType.SUB_GP_ITEM_GIVE:
@@ -226,6 +239,9 @@ public static class HallHandle
                     OnTicketSpent(cmd.ResultCode, StaticMn.TryGet(SingleTon<FishConfig>.Instance.mExchangeGoods, (int)cmd.ConfID)?.Score ?? 0, cmd.Number, cmd.DescribeString);
                     break;
                 }
+            case NetCmdType.SUB_GP_HERO_WAR:
+                OnHeroWar(pack.ToObj<CMD_GP_HeroWarRet>());
+                break;
             case NetCmdType.SUB_GP_KEY_EXCHANGE:
                 ShowDescribe(pack.ToObj<CMD_GP_KeyExchangeRet>().DescribeString);
                 break;
@@ -346,6 +362,70 @@ public static class HallHandle
         else
         {
             ShowDescribe(describe);
+        }
+    }
+
+    /// <summary>
+    /// 邮件已读（Type 0）或已领取（Type 1）：改掉 MailManager 里这封邮件的标志，邮件界面的处理随后读它，大厅红点跟着刷新
+    /// </summary>
+    static void OnOperateMail(CMD_GP_OperateMailRet cmd)
+    {
+        Tools.HideLoad();
+        if (cmd.ResultCode != 0)
+        {
+            ShowDescribe(cmd.DescribeString);
+            return;
+        }
+        tagMailInfo mail = MailManager.msg_MailInfo == null ? null : System.Array.Find(MailManager.msg_MailInfo.MailNumList, m => m.MailID == cmd.MailID);
+        if (mail == null)
+        {
+            return;
+        }
+        if (cmd.Type == 0)
+        {
+            mail.ReadFlag = 1;
+        }
+        else if (cmd.Type == 1)
+        {
+            mail.GetFlag = 1;
+        }
+        EventManager.Notifiy(GameEvent.Hall_MailRefersh);
+    }
+
+    /// <summary>
+    /// 英雄夺宝：成功时扣掉这一档的价格（ID 个位 1 付金币，否则付红包券），加上服务器抽中的第 Index 个奖励。
+    /// 不发刷新通知：夺宝界面转完才通知，余额那时才显示
+    /// </summary>
+    static void OnHeroWar(CMD_GP_HeroWarRet cmd)
+    {
+        Tools.HideLoad();
+        HeroWarVo vo = StaticMn.TryGet(SingleTon<FishConfig>.Instance.mHeroWars, (int)cmd.ConfID);
+        if (cmd.ResultCode != 0 || vo == null)
+        {
+            ShowDescribe(cmd.DescribeString);
+            return;
+        }
+        if (vo.ID % 10 == 1)
+        {
+            UserManager.UserGold -= vo.Consume;
+        }
+        else
+        {
+            UserManager.UserTicket -= vo.Consume;
+        }
+        ItemsVo item = StaticMn.TryGet(SingleTon<FishConfig>.Instance.Itemconf, (uint)vo.Item[cmd.Index]);
+        long count = vo.ItemNum[cmd.Index];
+        if (item.ItemType == 1)
+        {
+            UserManager.UserGold += item.Value0 * count;
+        }
+        else if (item.ItemType == 9)
+        {
+            UserManager.UserTicket += item.Value0 * count;
+        }
+        else
+        {
+            ItemManager.AddItem(item.CfgID, (int)count);
         }
     }
 

@@ -13,6 +13,16 @@ public static class HeroBossManager
     /// </summary>
     public static uint DeadTime;
 
+    private static bool mIsOpenTask;
+
+    /// <summary>
+    /// True while the room connection is a hero room's.
+    /// </summary>
+    public static bool IsHeroRoom
+    {
+        get { return GameManager.PreServer != null && GameManager.PreServer.KindID == GameManager.HeroKindID; }
+    }
+
     /// <summary>
     /// Connects and logs on to a hero room; done runs when the room's tables and users are in
     /// (RoleManager) and the player's hero is known.
@@ -43,15 +53,45 @@ public static class HeroBossManager
     }
 
     /// <summary>
+    /// The hero-boss leaderboard: the screen opens and fills itself with the room's reply.
+    /// </summary>
+    public static void OpenRank()
+    {
+        UI.EnterUI<UI_HeroRank>(GameEnum.Fish_3D);
+        SingleTon<NetServices>.Instance.Send(NetCmdType.SUB_GR_HERO_FISH_RANK, new CMD_GR_HeroFishRankListReq());
+    }
+
+    /// <summary>
+    /// The month's hero tasks: asked for here, the screen opens with the reply (later task packs
+    /// only refresh it).
+    /// </summary>
+    public static void OpenTask()
+    {
+        mIsOpenTask = true;
+        SingleTon<NetServices>.Instance.Send(NetCmdType.SUB_GR_HERO_FISH_TASK, new CMD_GR_HeroFishTaskListReq());
+    }
+
+    /// <summary>
     /// Hero packs of the battle connection.
     /// </summary>
     public static void Handle(NetCmdPack pack)
     {
-        if ((NetCmdType)pack.cmdTypeId == NetCmdType.SUB_GR_GAME_HERO)
+        switch ((NetCmdType)pack.cmdTypeId)
         {
-            SC_ConfigGameHero cmd = pack.ToObj<SC_ConfigGameHero>();
-            HeroID = cmd.HeroID;
-            DeadTime = cmd.DeadTime;
+            case NetCmdType.SUB_GR_GAME_HERO:
+                {
+                    SC_ConfigGameHero cmd = pack.ToObj<SC_ConfigGameHero>();
+                    HeroID = cmd.HeroID;
+                    DeadTime = cmd.DeadTime;
+                }
+                break;
+            case NetCmdType.SUB_GR_HERO_FISH_TASK:
+                if (mIsOpenTask)
+                {
+                    mIsOpenTask = false;
+                    UI.EnterUI<UI_Heromission>(GameEnum.Fish_3D).InitData(pack.ToObj<CMD_GR_HeroFishTaskListRet>());
+                }
+                break;
         }
     }
 }

@@ -40,12 +40,17 @@ public class Item_Mainmenu_Game : UIItem
         {
             return;
         }
+        if (mGame == GameEnum.WZQ)
+        {
+            GameManager.EnterWZQ();
+            return;
+        }
         if (mGame != GameEnum.BDHT)
         {
             Tools.MessageHint("敬请期待");
             return;
         }
-        GameManager.EnterBDHTMax();
+        GameManager.EnterBDHT(false);
         if (mEnterCall != null)
         {
             mEnterCall(true);

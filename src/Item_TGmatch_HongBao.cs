@@ -75,8 +75,8 @@ public class Item_TGmatch_HongBao : UIItem
     public void RefershState(CMD_GP_InviteAwardGetRet cmd)
     {
         // On success, the claimed times are recorded and only the first row with a matching config
-        // ID is recomputed, then the totals are redone. On failure, the server's text is shown and
-        // nothing changes.
+        // ID is recomputed, then the totals and the lobby's red dot are redone. On failure, the
+        // server's text is shown and nothing changes.
         if (cmd.ResultCode == 0)
         {
             foreach (Item_Mission mission in mItemList)
@@ -89,6 +89,7 @@ public class Item_TGmatch_HongBao : UIItem
                 }
             }
             RefershAward();
+            EventManager.Notifiy(GameEvent.Hall_TGMatchAward);
         }
         else
         {

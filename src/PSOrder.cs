@@ -137,18 +137,17 @@ public class PSOrder : MonoBehaviour {
             return;
         }
         if (panel.clipping == UIDrawCall.Clipping.SoftClip) {
-            SetRange();
+            SetRange(panel);
             // Outside the 720 layout, the range is set again after 0.5 seconds.
             if (!GameConfig.IsUI720) {
-                TimeManager.DelayExec(this, 0.5f, SetRange);
+                TimeManager.DelayExec(this, 0.5f, () => SetRange(panel));
             }
         }
         // The pending flag is cleared even when the panel does not soft clip.
         mIsClip = false;
     }
 
-    private void SetRange() {
-        var panel = mTarget.panel;
+    private void SetRange(UIPanel panel) {
         // The region is a center (x,y) and a size (z,w). A center of (0,0) with size (400,200)
         // gives local corners (-200,-100) and (200,100), which are then moved into world space.
         Vector4 rect = panel.finalClipRegion;

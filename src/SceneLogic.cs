@@ -354,6 +354,18 @@ public class SceneLogic
                     EventManager.Notifiy("Msg_GoldNumChange", scene_player.UserID);
                 }
                 break;
+            // The red battle's points, read by its screens from RoleInfoModel.
+            case NetCmdType.SUB_C_DAY_LOTTERY_TICKET:
+                {
+                    SC_GR_DayLotteryTicket cmd = pack.ToObj<SC_GR_DayLotteryTicket>();
+                    RoleInfoModel.Lotterty = cmd.Lotterty;
+                    RoleInfoModel.DayTicket = cmd.Ticket;
+                    RoleInfoModel.WeekTicket = cmd.WeekTicket;
+                }
+                break;
+            case NetCmdType.SUB_GR_REDWAR_RANK:
+                UI.EnterUI<UI_Redbattle_rank>(GameEnum.Fish_3D).InitData(pack.ToObj<CMD_GR_RedwarRankListRet>());
+                break;
             case NetCmdType.SUB_S_SET_LAUNCHER:
                 {
                     SC_GR_SetLauncher cmd = pack.ToObj<SC_GR_SetLauncher>();

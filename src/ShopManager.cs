@@ -77,7 +77,14 @@ public static class ShopManager
     {
         mPayList.Clear();
         mPayList.AddRange(cmd.PayItems);
+        // 服务器开着的支付方式决定选择支付界面显示哪些按钮
+        GameConfig.PayOP = (IsAvailable(cmd.WechatAvailable) ? (int)PlatormEnum.WeChat : 0) | (IsAvailable(cmd.ZhifubaoAvailable) ? (int)PlatormEnum.Alipay : 0);
         EventManager.Notifiy(GameEvent.Hall_PayUpdate);
+    }
+
+    static bool IsAvailable(byte[] flags)
+    {
+        return flags != null && Array.Exists(flags, flag => flag != 0);
     }
 
     /// <summary>

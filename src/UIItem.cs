@@ -13,7 +13,7 @@ public class UIItem : MonoBehaviour
     public virtual void OnButtonClick(GameObject obj) { }
 
     /// <summary>
-    /// 遍历自己下面的节点，交给 OnNodeAsset，带碰撞盒的节点点击交给 OnButtonClick；
+    /// 遍历自己和下面的节点，交给 OnNodeAsset，带碰撞盒的节点点击交给 OnButtonClick；
     /// 已被绑定成其他 UIItem 的节点由那个 UIItem 自己处理
     /// </summary>
     public void BindNode()
@@ -24,6 +24,7 @@ public class UIItem : MonoBehaviour
         {
             UIEventListener.Get(mObj).onClick = OnButtonClick;
         }
+        OnNodeAsset(mTf.name, mTf);
         BindChildren(mTf);
     }
 

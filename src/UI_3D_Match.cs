@@ -580,9 +580,19 @@ public class UI_3D_Match_Rank : UILayer
 	public void SetMenu(int menu)
 	{
 		mCurMenu = menu;
+		for (int i = 0; i < mBtnMenuSelect.Length; i++)
+		{
+			mBtnMenuSelect[i].SetActive(i == menu - 1);
+			mBtnMenuNormal[i].SetActive(i != menu - 1);
+		}
 		foreach (Item_3D_Match_Rank item in mItemList)
 		{
 			item.SetShow(mCurMenu == item.mType);
+		}
+		if (msg == null)
+		{
+			// OnNodeLoad picks the first tab before the list arrives.
+			return;
 		}
 		if (mCurMenu == 1)
 		{

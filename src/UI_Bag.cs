@@ -45,6 +45,8 @@ public class UI_Bag : UILayer
             if (i < infos.Count)
             {
                 BagItemInfo info = infos[i];
+                // 格子以道具 ID 命名，方便按名字找到
+                item.name = "item_bag_" + info.itemId;
                 string desc = info.number > 0 ? BagManager.GetCountStr((int)info.number) : string.Empty;
                 bool is_use = type == BagType.Cannon && GameConfig.GetLCRID() == (uint)info.item.Value0;
                 item.SetUp(info, desc, is_use ? "使用中" : string.Empty);
@@ -106,6 +108,13 @@ public class UI_Bag : UILayer
         }
         EventManager.RegisterEvent(GameEvent.Bag_UpdateItem, OnEventHandle);
         HttpClient.Send(NetCmdType.SUB_GP_QUERY_BAG_INFO, new CMD_GP_QueryBagInfo()
+        {
+            UserID = UserManager.UserID,
+            MachineID = GameUtils.GetMachineID(),
+            LogonCode = UserManager.LogonCode,
+        });
+        // 实物兑换的订单，兑换时用来显示发货进度
+        HttpClient.Send(NetCmdType.SUB_GP_GOODS_GET_LIST, new CMD_GP_AlreadyGetGoodsList()
         {
             UserID = UserManager.UserID,
             MachineID = GameUtils.GetMachineID(),

@@ -110,7 +110,7 @@ public class UI_Ex_Change:UILayer
                     // ID and also get the remaining count.
                     if (num.Type == 1)
                     {
-                        if (item.db_item != null && item.db_item.CfgID == num.ID)
+                        if (item.db_ex_item != null && item.db_item.CfgID == num.ID)
                         {
                             item.SetStock((int)num.Number);
                             // Only the first matching row takes each stock entry. The break leaves

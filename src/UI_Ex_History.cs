@@ -69,11 +69,11 @@ public class UI_Ex_History : UILayer
 
     public override void OnEnter()
     {
-        NetEventManager.UnRegisterEvent(NetCmdType.SUB_GP_QUERY_EXCHANGE_LIST, OnNetHandle);
     }
 
     public override void OnExit()
     {
+        NetEventManager.UnRegisterEvent(NetCmdType.SUB_GP_QUERY_EXCHANGE_LIST, OnNetHandle);
     }
 
     public override void OnButtonClick(GameObject obj)

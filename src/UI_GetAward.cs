@@ -102,7 +102,7 @@ public class UI_GetAward : UILayer
 				}
 			}
 		}
-		ShowData(null, list);
+		ShowData(tip, list);
 	}
 
 	/// <summary>

@@ -95,6 +95,10 @@ public class UI_Herobattle : UILayer
     public void InitData()
     {
         item_userinfo.UpdateUserInfo();
+        for (int i = 0; i < 3; i++)
+        {
+            mItems[i].InitData(this, i);
+        }
 
         // Coming back from a kind 5003 server re-enters that room automatically unless
         // IsIgnoreEnter is set.

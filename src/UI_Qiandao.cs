@@ -13,6 +13,14 @@ public class UI_Qiandao : UILayer
         }
     }
 
+    /// <summary>
+    /// 进入大厅后的弹窗队列接着弹下一个
+    /// </summary>
+    public override void OnExit()
+    {
+        MainEntrace.Instance.EnterNextTick();
+    }
+
     public override void OnButtonClick(GameObject obj)
     {
         switch (obj.name)

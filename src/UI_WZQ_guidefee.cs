@@ -32,6 +32,7 @@ public class UI_WZQ_guidefee : UILayer
         if (type == NetCmdType.SUB_C_ITEM_HERO)
         {
             CMD_C_SetTransScoreRet cmd_C_SetTransScoreRet = pack.ToObj<CMD_C_SetTransScoreRet>();
+            Tools.HideLoad();
             if (cmd_C_SetTransScoreRet.RetCode == 0)
             {
                 this.Close();

@@ -48,11 +48,14 @@ public class UI_YYC_Bag : UILayer
             this.info = info;
 			vo_item = null;
 
-			// An empty slot hides the fry icon by alpha and stops the countdown.
+			// An empty slot hides the fry icon by alpha, clears its texts and tick, and stops the
+			// countdown.
 			if (this.info == null)
 			{
 			    mSprFryIcon.alpha = 0;
                 mIsReferhTime = false;
+                mLbCount.text = mLbLv.text = string.Empty;
+                mObjTip.SetActive(false);
 			}
 			else
 			{

@@ -187,7 +187,7 @@ public class UI_YYC_MainHall : UILayer
 					{
 						Animator eff_operate = UnityEngine.Object.Instantiate<Animator>(this.mAnimBaoShiDu, item.mTf);
 						
-						var lb = eff_operate.GetComponentInChildren<UILabel>();
+						var lb = eff_operate.GetComponentInChildren<UILabel>(true);
 						if(item.mFish.mFryInfo.PreWeiYang > 0)
 						{
 							lb.text = string.Format("饥饿值+{0}", item.mFish.mFryInfo.PreWeiYang);

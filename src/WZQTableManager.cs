@@ -1,6 +1,7 @@
 /// <summary>
-/// Limits of the gomoku table's win/loss cap: at least MinPayMoney, at most the gold the player
-/// carries.
+/// The gomoku room: GameManager.EnterWZQ connects and logs on to it (the table screen is not part
+/// of the client), and every pack of that connection comes through OnPack. The win/loss cap is at
+/// least MinPayMoney and at most the gold the player carries.
 /// </summary>
 public static class WZQTableManager
 {
@@ -9,5 +10,20 @@ public static class WZQTableManager
     public static long MaxPayMoney
     {
         get { return UserManager.UserGold; }
+    }
+
+    public static void OnPack(NetCmdPack pack)
+    {
+        RoleManager.Handle(pack);
+        switch ((NetCmdType)pack.cmdTypeId)
+        {
+            case NetCmdType.SUB_GP_LOGON_FAILURE:
+                GameManager.ShowLogonFail(pack);
+                NetClient.CloseConnect();
+                break;
+            case NetCmdType.SUB_GR_LOGON_FINISH:
+                Tools.HideLoad();
+                break;
+        }
     }
 }

@@ -320,7 +320,7 @@ public class UI_herotreasure : UILayer
                                 maxCount3 = count;
                             }
                         }
-                        else if (string.IsNullOrEmpty(heroIcon2) || heroIcon2 != vo_item.ItemIcon)
+                        else if (string.IsNullOrEmpty(heroIcon2) || heroIcon2 == vo_item.ItemIcon)
                         {
                             heroIcon2 = vo_item.ItemIcon;
                             if (minCount4 > count)

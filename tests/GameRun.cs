@@ -18,6 +18,16 @@ public class GameRun
         {
             TestServer.Start();
         }
+        if (MainEntrace.Instance != null)
+        {
+            // Ends the previous run: rooms left, replies already received handled, then its windows
+            // closed, which unregisters their net handlers as the game does.
+            SingleTon<FishNetAPI>.Instance.Disconnect();
+            NetClient.CloseConnect();
+            NetEventManager.Dispatch();
+            MainEntrace.Instance.ClearTick();
+            UI.ExitAllUI();
+        }
         EngineLoop.Reset();
         PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "prefs_" + Guid.NewGuid().ToString("N") + ".json");
         new GameObject("MainEntrace").AddComponent<MainEntrace>();

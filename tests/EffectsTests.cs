@@ -1,0 +1,146 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Effects that animate the UI over frames: the pond's flying coins, particles ordered and clipped
+/// with NGUI panels, and effects that end on their own.
+/// </summary>
+public class EffectsTests
+{
+    static int Coins()
+    {
+        return EngineLoop.Roots.Count(r => r.name == "anim_gold" && r.activeSelf);
+    }
+
+    static bool Spark()
+    {
+        return UI.UIRoot.GetComponentsInChildren<Transform>(true).Any(t => t.name.StartsWith("Eff_getgold_1"));
+    }
+
+    /// <summary>
+    /// The pond hall, its help and gold-pig popups closed.
+    /// </summary>
+    static GameRun Pond()
+    {
+        var run = ShopTests.Lobby(false);
+        run.Do("click 04_yyc");
+        run.WaitFor("lb_fishpool_lv");
+        run.Do("click btn_close");
+        run.Do("wait 0.2");
+        run.Do("click btn_close");
+        run.Do("wait 0.2");
+        return run;
+    }
+
+    [Fact]
+    public void PondHarvestCoinsFlyToGoldIcon()
+    {
+        var run = Pond();
+        run.Do("click yyc_fish_101");
+        run.Do("click item_progress");
+        run.WaitFor("\nspr_gold <>");
+        Assert.Equal(5, Coins());
+        Assert.False(Spark());
+        // A bounce, then a flight at GoldSpeed to the gold icon (within 3 s), where a spark shows
+        // for 3 s.
+        for (int i = 0; i < 30 && Coins() > 0; i++)
+        {
+            run.Do("wait 0.1");
+        }
+        Assert.Equal(0, Coins());
+        Assert.True(Spark());
+        run.Do("wait 3.1");
+        Assert.False(Spark());
+    }
+
+    [Fact]
+    public void VipGlowFollowsItsFramesDrawCall()
+    {
+        var run = ShopTests.Lobby(false);
+        UISprite frame = UI.GetUI<UI_Mainmenu>().mSprFrame;
+        Renderer glow = frame.transform.Find("__eff_vip_frame").GetComponent<Renderer>();
+        int queue = frame.drawCall.renderQueue;
+        Assert.Equal(queue, glow.material.renderQueue);
+        // The rank screen reorders the panels: the lobby's draw call moves and the glow follows.
+        run.Do("click btn_rank");
+        run.WaitFor("self_rank");
+        Assert.NotEqual(queue, frame.drawCall.renderQueue);
+        Assert.Equal(frame.drawCall.renderQueue, glow.material.renderQueue);
+        Assert.Equal(frame.drawCall.sortingOrder, glow.sortingOrder);
+    }
+
+    [Fact]
+    public void PondBagFishModelDrawsWithItsName()
+    {
+        var run = Pond();
+        run.Do("click btn_bag");
+        run.WaitFor("lb_itemname");
+        run.Do("click item_info#8");
+        UI_YYC_Bag bag = UI.GetUI<UI_YYC_Bag>();
+        Renderer model = bag.mFishContent.GetComponentInChildren<Renderer>();
+        // The model's queue sits at the name label's draw call, one step lower (add 1).
+        Assert.Equal(bag.mLbName.drawCall.renderQueue - 1, model.material.renderQueue);
+    }
+
+    [Fact]
+    public void RankRowsClipToTheScrollView()
+    {
+        var run = ShopTests.Lobby(false);
+        run.Do("click btn_rank");
+        run.WaitFor("self_rank");
+        UIScrollView scroll = UI.GetUI<UI_Rank>().GetComponentInChildren<UIScrollView>();
+        // The scroll view's panel soft clips, as a list's panel does in the prefab.
+        scroll.panel.clipping = UIDrawCall.Clipping.SoftClip;
+        run.Do("click menu_hongbao");
+        run.Do("wait 0.6");
+        PSOrder[] rows = scroll.GetComponentsInChildren<PSOrder>();
+        Assert.NotEmpty(rows);
+        Assert.All(rows, row => Assert.Equal("Mobile/Particles/UIClipAlpha", row.GetComponent<Renderer>().material.shader.name));
+    }
+
+    [Fact]
+    public void EffectsEndOnTheirOwn()
+    {
+        var run = new GameRun(false);
+        GameObject prefab = Resources.Load<GameObject>("Prefabs/Effects/Eff_bullet_hit");
+        int done = 0;
+        // No object: the callback runs at once.
+        AutoDisable.Begin(null, 1, () => done++);
+        Assert.Equal(1, done);
+        GameObject shown = Object.Instantiate(prefab);
+        shown.SetActive(false);
+        AutoDisable.Begin(shown, 1, () => done++);
+        Assert.True(shown.activeSelf);
+        run.Do("wait 0.9");
+        Assert.True(shown.activeSelf);
+        run.Do("wait 0.2");
+        Assert.False(shown.activeSelf);
+        run.Do("wait 0.5");
+        Assert.Equal(2, done);
+
+        // A non-looping particle effect is destroyed once it stopped, and calls back once.
+        GameObject burst = Object.Instantiate(prefab);
+        var main = burst.GetComponent<ParticleSystem>().main;
+        main.loop = false;
+        main.duration = 0.5f;
+        main.startLifetimeMultiplier = 0.5f;
+        PSLife.Begin(burst, () => done++);
+        run.Do("wait 0.9");
+        Assert.True(burst != null);
+        run.Do("wait 0.2");
+        Assert.True(burst == null);
+        Assert.Equal(3, done);
+
+        // A sound object goes back to the pool (hidden) after its time; without a path it stays.
+        GameObject sound = new GameObject("sound");
+        GameObject kept = new GameObject("kept");
+        AudioHide.SetAutoHide(sound, "Audio/hit", 0.5f);
+        AudioHide.SetAutoHide(kept, "", 0.5f);
+        run.Do("wait 0.4");
+        Assert.True(sound.activeSelf);
+        run.Do("wait 0.2");
+        Assert.False(sound.activeSelf);
+        Assert.True(kept.activeSelf);
+    }
+}

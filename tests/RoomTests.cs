@@ -1,0 +1,126 @@
+using Xunit;
+
+public class RoomTests
+{
+    /// <summary>
+    /// Logs in as the guest and enters the fishing room by quick start; the other player (Guest2, VIP 3)
+    /// joins and the level award arrives with the scene.
+    /// </summary>
+    static GameRun Room()
+    {
+        var run = new GameRun();
+        run.Do("click btn_xieyi");
+        run.Do("click btn_quick_start");
+        run.WaitFor("btn_quickgo");
+        run.Do("wait 1");
+        run.Do("click btn_quickgo");
+        run.WaitFor("lb_btn_ok");
+        return run;
+    }
+
+    [Fact]
+    public void EnterSeeJoinLevelAwardBagHandbookAndBack()
+    {
+        var run = Room();
+        string screen = run.Show();
+        Assert.Contains("KindID=1", TestServer.Log);
+        // Both seats' info panels, the VIP banner of the joining player, the level award with its items.
+        Assert.Contains("lb_nick \"Tester\"", screen);
+        Assert.Contains("lb_nick \"Guest2\"", screen);
+        Assert.Contains("lb_lv \"7级\"", screen);
+        Assert.Contains("lb_name \"Guest2\"", screen);
+        Assert.Contains("lb_lv \"4\"", screen);
+        Assert.Contains("item_lb_count \"x5000\"", screen);
+        // The award's gold goes to the player's score at the table.
+        Assert.Equal(105000, SceneLogic.Instance.FModel.GetScoreBySeat(0));
+        Assert.Equal("Guest2", SceneLogic.Instance.FModel.GetTabPlayerByCSeat(1).mPlayerInfo.NickName);
+        run.Do("wait 7");
+        screen = run.Show();
+        Assert.DoesNotContain("lb_btn_ok", screen);
+        Assert.DoesNotContain("lb_name \"Guest2\"", screen);
+
+        run.Do("click btn_bag");
+        screen = run.Show();
+        Assert.Contains("item_lb_lock \"招财猫解锁\"", screen);
+        Assert.Contains("item_lb_count \"x5\"", screen);
+        run.Do("click btn_tujian");
+        Assert.Contains("item_lb_mul \"20倍\"", run.Show());
+        run.Do("click menu_teshu");
+        Assert.Contains("item_lb_mul \"200倍\"", run.Show());
+        run.Do("click btn_close");
+
+        run.Do("wait 0.2");
+        run.Do("click btn_exit");
+        run.WaitFor("02_jjs");
+        run.Do("wait 0.2");
+        Assert.DoesNotContain("btn_tujian", run.Show());
+        WaitLog(run, "SUB_GR_USER_STANDUP");
+    }
+
+    [Fact]
+    public void CannonLevelListAndBagLockRules()
+    {
+        var run = Room();
+        run.Do("click btn_lv_list");
+        string screen = run.Show();
+        // Member order 1 unlocks levels 1 and 2 of cannon 1; level 1 is in use.
+        Assert.Contains("lb_select_info \"1级炮台\"", screen);
+        Assert.Contains("lb_normal_info \"2级炮台\"", screen);
+        Assert.DoesNotContain("3级炮台", screen);
+        run.Do("click item_lv#2");
+        // (the server stand-in prints this code under another name)
+        WaitLog(run, "LrCfgID=1 LrLevel=2");
+
+        // A cannon locked by member level offers the gold member's unlock.
+        run.Do("click btn_bag");
+        run.Do("click item_launcher#2");
+        Assert.Contains("黄金", run.Show());
+
+        // A room with one cannon never opens the quick bag.
+        UI_3D_Bag.Clear();
+        SceneLogic.Instance.RoomVo.Launchers = new uint[0];
+        SceneLogic.Instance.RoomVo.ActiveLaunchers = new uint[] { 1 };
+        run.Do("click btn_bag");
+        Assert.Null(UI.GetUI<UI_3D_Bag>());
+    }
+
+    [Fact]
+    public void OutOfGoldExitOffersChangeTableOrGoOn()
+    {
+        var run = Room();
+        run.Do("click btn_ok");
+        SceneLogic.Instance.FModel.SetScore(0, 0);
+        run.Do("click btn_exit");
+        string screen = run.Show();
+        Assert.Contains("lb_number", screen);
+        Assert.Contains("btn_redbattle", screen);
+        run.Do("click btn_go");
+        run.Do("wait 0.2");
+        Assert.DoesNotContain("btn_redbattle", run.Show());
+        run.Do("click btn_exit");
+        int sits = Count(TestServer.Log, "SUB_GR_USER_SITDOWN TableID=65535");
+        run.Do("click btn_change_desk");
+        run.Do("wait 0.2");
+        run.WaitFor("lb_btn_ok");
+        Assert.Equal(sits + 1, Count(TestServer.Log, "SUB_GR_USER_SITDOWN TableID=65535"));
+        Assert.Null(UI.GetUI<UI_ExitGame_NoItem>());
+    }
+
+    /// <summary>
+    /// Runs frames, giving the network real time, until the server stand-in has printed text (at most 5 s).
+    /// </summary>
+    public static void WaitLog(GameRun run, string text)
+    {
+        for (int i = 0; i < 250 && !TestServer.Log.Contains(text); i++)
+        {
+            System.Threading.Thread.Sleep(20);
+            run.Do("wait 0.03");
+        }
+        Assert.Contains(text, TestServer.Log);
+    }
+
+    static int Count(string text, string part)
+    {
+        return text.Split(part).Length - 1;
+    }
+}
