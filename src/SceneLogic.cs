@@ -243,6 +243,16 @@ public class SceneLogic
     public EffectInfo EffectMgr = new EffectInfo();
 
     /// <summary>
+    /// The fish at the table by fish id, as the room sends them (SC_GR_Fish2); they do not swim.
+    /// </summary>
+    public Dictionary<ushort, Fish> Fishes = new Dictionary<ushort, Fish>();
+
+    /// <summary>
+    /// Where each launcher skill in flight (by CacheID) pulls the fish it catches.
+    /// </summary>
+    private Dictionary<ushort, Vector3> mSkillCenters = new Dictionary<ushort, Vector3>();
+
+    /// <summary>
     /// True while the player is not in a battle.
     /// </summary>
     public bool IsGameOver = true;
@@ -329,6 +339,12 @@ public class SceneLogic
         RoleInfoModel.IsInRoom = false;
         FModel.Clear();
         PlayerMgr.Clear();
+        foreach (Fish fish in Fishes.Values)
+        {
+            UnityEngine.Object.Destroy(fish.Transform.gameObject);
+        }
+        Fishes.Clear();
+        mSkillCenters.Clear();
     }
 
     /// <summary>
@@ -352,6 +368,85 @@ public class SceneLogic
                     scene_player.Launcher.SetLauncher(cmd.LrCfgID, cmd.LrLevel);
                     scene_player.Launcher.Multi = cmd.LrMulti;
                     EventManager.Notifiy("Msg_GoldNumChange", scene_player.UserID);
+                }
+                break;
+            case NetCmdType.SUB_S_FISH2:
+                {
+                    SC_GR_Fish2 cmd = pack.ToObj<SC_GR_Fish2>();
+                    FishVo vo = SingleTon<FishConfig>.Instance.FishConf.TryGet(cmd.FishCfgID);
+                    if (vo == null)
+                    {
+                        break;
+                    }
+                    // One fish of the kind for each id from FishStartID up to FishNextID (at least one).
+                    int next = Math.Max(cmd.FishNextID, cmd.FishStartID + 1);
+                    for (int id = cmd.FishStartID; id < next; id++)
+                    {
+                        Fish old;
+                        if (Fishes.TryGetValue((ushort)id, out old))
+                        {
+                            UnityEngine.Object.Destroy(old.Transform.gameObject);
+                        }
+                        Fishes[(ushort)id] = new Fish(vo, ResManager.LoadAndCreate(GameEnum.Fish_3D, "Prefabs/Fish/" + vo.ID, null));
+                    }
+                }
+                break;
+            // A bullet caught fish: coins fly from each to the seat, and a big-win fish's gold is
+            // counted over the seat.
+            case NetCmdType.SUB_S_BULLET_CATCH:
+                {
+                    SC_GR_BulletCatch cmd = pack.ToObj<SC_GR_BulletCatch>();
+                    byte seat = ToClientSeat((byte)cmd.ChairID);
+                    for (int i = 0; i < cmd.ArrCatchID.Length; i++)
+                    {
+                        Fish fish;
+                        if (Fishes.TryGetValue(cmd.ArrCatchID[i], out fish))
+                        {
+                            Fishes.Remove(cmd.ArrCatchID[i]);
+                            EffectMgr.GoldEffect.ShowGoldEffect(fish.vo, fish.Position, seat, cmd.ArrGold[i], fish.vo.BigWin, PlayerMgr.GetPlayer(seat).Launcher.Multi);
+                            UnityEngine.Object.Destroy(fish.Transform.gameObject);
+                        }
+                    }
+                }
+                break;
+            // A launcher skill (the vortex) opened at a point of the scene.
+            case NetCmdType.SUB_S_LAUNCHER_SKILL:
+                {
+                    SC_GR_LauncherSkill cmd = pack.ToObj<SC_GR_LauncherSkill>();
+                    mSkillCenters[cmd.CacheID] = new Vector3(cmd.xPos, cmd.yPos, 0);
+                }
+                break;
+            // The vortex's catch: each fish is pulled into it and pays its gold there.
+            case NetCmdType.SUB_S_LR_SKILL_CATCH:
+                {
+                    SC_GR_LrSkillCatch cmd = pack.ToObj<SC_GR_LrSkillCatch>();
+                    Vector3 center;
+                    if (!mSkillCenters.TryGetValue(cmd.CacheID, out center))
+                    {
+                        break;
+                    }
+                    mSkillCenters.Remove(cmd.CacheID);
+                    byte seat = ToClientSeat((byte)cmd.ChairID);
+                    for (int i = 0; i < cmd.ArrCatchID.Length; i++)
+                    {
+                        Fish fish;
+                        if (Fishes.TryGetValue(cmd.ArrCatchID[i], out fish))
+                        {
+                            fish.Transform.gameObject.AddComponent<BlackHoleAction>().Init(seat, fish, center, cmd.ArrGold[i], PlayerMgr.GetPlayer(seat).Launcher.Multi, false);
+                        }
+                    }
+                }
+                break;
+            // An item skill aimed at a fish (the lock): its effect stays over the fish on the UI.
+            case NetCmdType.SUB_S_ITEM_SKILL:
+                {
+                    SC_GR_ItemSkill cmd = pack.ToObj<SC_GR_ItemSkill>();
+                    Fish fish;
+                    if (cmd.ErrorCode == 0 && FishGameManager.BattleUI != null && Fishes.TryGetValue(cmd.FishID, out fish))
+                    {
+                        GameObject eff = ResManager.LoadAndCreate(GameEnum.Fish_3D, "Prefabs/Effects/Skill/" + cmd.ItemCfgID, FishGameManager.BattleUI);
+                        eff.AddComponent<EffFollowPos>().InitData(fish.Transform);
+                    }
                 }
                 break;
             // The red battle's points, read by its screens from RoleInfoModel.

@@ -18,22 +18,11 @@ public class BagTests
         BagManager.ItemList.Clear();
         BagManager.ExChangeItemList = null;
         var run = new GameRun();
-        run.Do("click btn_xieyi");
-        if (account == null)
-        {
-            run.Do("click btn_quick_start");
-        }
-        else
-        {
-            run.Do("click btn_account");
-            run.Do("type item_input_phone " + account);
-            run.Do("type item_input_pwd 123456");
-            run.Do("click item_btn_ok");
-        }
+        run.Login(account);
         run.WaitFor("btn_bag");
         run.Do("click btn_bag");
         run.WaitFor("item_bag_3006");
-        Until(run, screen => BagManager.ExChangeItemList != null);
+        run.Until(screen => BagManager.ExChangeItemList != null);
         return run;
     }
 
@@ -76,7 +65,7 @@ public class BagTests
             ItemList = new[] { new tagItem() { ItemID = 3001, ItemCode = "T1", Number = 1, DeadTime = TimeManager.LocalTime + 2 } },
         });
         run.WaitFor("lb_desc \"0:00:0");
-        string screen = Until(run, s => !s.Contains("item_bag_3001"));
+        string screen = run.Until(s => !s.Contains("item_bag_3001"));
         Assert.DoesNotContain("item_bag_3001", screen);
         Assert.Empty(BagManager.ItemList);
     }
@@ -158,7 +147,7 @@ public class BagTests
         Open(run, "item_bag_3013");
         run.Do("click btn_1");
         Assert.Contains("lb_load \"出售中...\"", run.Show());
-        string screen = Until(run, s => !s.Contains("item_bag_3013"));
+        string screen = run.Until(s => !s.Contains("item_bag_3013"));
         Assert.Contains("SUB_GP_GAME_ITEM_USE UserID=1001 OperType=0 ItemID=3013 ItemNum=1", TestServer.Log);
         Assert.DoesNotContain("item_bag_3013", screen);
         Assert.DoesNotContain("出售中", screen);
@@ -172,7 +161,7 @@ public class BagTests
         run.Do("click btn_most");
         Assert.Contains("lb_count \"25\"", run.Show());
         run.Do("click btn_confirm");
-        Assert.DoesNotContain("item_bag_3007", Until(run, s => !s.Contains("item_bag_3007")));
+        Assert.DoesNotContain("item_bag_3007", run.Until(s => !s.Contains("item_bag_3007")));
         Assert.Contains("SUB_GP_ITEM_SELL UserID=1001 ItemID=3007 ItemCode=B3007 ItemNum=25", TestServer.Log);
     }
 
@@ -255,7 +244,7 @@ public class BagTests
         run.Do("click btn_1");
         run.Do("click btn_most");
         run.Do("click btn_confirm");
-        Until(run, s => TestServer.Log.Contains("ItemID=3009 ItemCode="));
+        run.Until(s => TestServer.Log.Contains("ItemID=3009 ItemCode="));
         Assert.Contains("SUB_GP_ITEM_USE UserID=1001 ItemID=3009 ItemCode= ItemNum=99", TestServer.Log);
         run.Do("click spr_bg");
         run.Do("wait 0.2");
@@ -323,18 +312,4 @@ public class BagTests
         Assert.Equal(1, calls);
     }
 
-    /// <summary>
-    /// Runs frames, giving the network threads real time, until done holds for the screen (at most
-    /// about 6 s); returns the screen.
-    /// </summary>
-    static string Until(GameRun run, Func<string, bool> done)
-    {
-        string screen = run.Show();
-        for (int i = 0; i < 300 && !done(screen); i++)
-        {
-            Thread.Sleep(20);
-            screen = run.Show();
-        }
-        return screen;
-    }
 }

@@ -13,17 +13,6 @@ public class BdhtYycWzqTests : IDisposable
         NetClient.CloseConnect();
     }
 
-    /// <summary>
-    /// Steps frames, giving the network real time, until done (at most 4 s).
-    /// </summary>
-    static void WaitUntil(GameRun run, Func<bool> done)
-    {
-        for (int i = 0; i < 200 && !done(); i++)
-        {
-            System.Threading.Thread.Sleep(20);
-            run.Do("wait 0.02");
-        }
-    }
 
     /// <summary>
     /// The puffer room list, from the lobby's mini-game tab.
@@ -433,7 +422,7 @@ public class BdhtYycWzqTests : IDisposable
         Assert.Contains("lb_buy \"￥6购买\"", screen);
         run.Do("click btn_buy");
         run.Do("click btn_wechat");
-        WaitUntil(run, () => TestServer.Log.Contains("[SDK] pay result="));
+        run.Until(_ => TestServer.Log.Contains("[SDK] pay result="));
         Assert.Contains("[SDK] pay result=", TestServer.Log);
         Assert.Equal(30, ItemManager.GetItemCount(5002));
     }
@@ -547,7 +536,7 @@ public class BdhtYycWzqTests : IDisposable
         var run = ShopTests.Lobby(false);
         run.Do("click 03_xyx");
         run.Do("click btn_wzq");
-        WaitUntil(run, () => TestServer.Log.Contains("KindID=402"));
+        run.Until(_ => TestServer.Log.Contains("KindID=402"));
         UserManager.UserGold = 50000000;
         UI.EnterUI<UI_WZQ_guidefee>(GameEnum.WZQ).InitData();
         Assert.Contains("input_gold {20,000,000}", run.Show());
@@ -557,7 +546,7 @@ public class BdhtYycWzqTests : IDisposable
         Assert.Contains("input_gold {1,100,000}", run.Show());
         run.Do("click btn_moren");
         run.Do("click btn_ok");
-        WaitUntil(run, () => UI.GetUI<UI_WZQ_guidefee>() == null);
+        run.Until(_ => UI.GetUI<UI_WZQ_guidefee>() == null);
         Assert.Contains("SUB_C_SET_TRANS_SCORE Score=20000000", TestServer.Log);
         Assert.Null(UI.GetUI<UI_WZQ_guidefee>());
         Assert.DoesNotContain("设置中", run.Show());
@@ -590,9 +579,9 @@ public class BdhtYycWzqTests : IDisposable
         {
             TransList = new tagTransRecord[]
             {
-                new tagTransRecord { Type = 1, GameID = 502001, NickName = "Alice", Score = 1500000, RecordTime = new SystemTime { Year = 2026, Month = 12, Day = 12, Hour = 9, Minute = 5, Second = 7 } },
-                new tagTransRecord { Type = 0, GameID = 502002, NickName = "Bob", Score = 200000, RecordTime = new SystemTime { Year = 2026, Month = 12, Day = 12, Hour = 21, Minute = 30, Second = 0 } },
-                new tagTransRecord { Type = 1, GameID = 502001, NickName = "Alice", Score = 80000, RecordTime = new SystemTime { Year = 2026, Month = 12, Day = 13, Hour = 8, Minute = 0, Second = 0 } },
+                new tagTransRecord { Type = 1, GameID = 502001, NickName = "Alice", Score = 1500000, RecordTime = new SYSTEMTIME { Year = 2026, Month = 12, Day = 12, Hour = 9, Minute = 5, Second = 7 } },
+                new tagTransRecord { Type = 0, GameID = 502002, NickName = "Bob", Score = 200000, RecordTime = new SYSTEMTIME { Year = 2026, Month = 12, Day = 12, Hour = 21, Minute = 30, Second = 0 } },
+                new tagTransRecord { Type = 1, GameID = 502001, NickName = "Alice", Score = 80000, RecordTime = new SYSTEMTIME { Year = 2026, Month = 12, Day = 13, Hour = 8, Minute = 0, Second = 0 } },
             },
         });
         string screen = run.Show();

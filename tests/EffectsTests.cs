@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -55,6 +56,23 @@ public class EffectsTests
     }
 
     [Fact]
+    public void GoldSparkSpinsWhileShown()
+    {
+        var run = Pond();
+        run.Do("click yyc_fish_101");
+        run.Do("click item_progress");
+        for (int i = 0; i < 40 && !Spark(); i++)
+        {
+            run.Do("wait 0.1");
+        }
+        Transform spark = UI.UIRoot.GetComponentsInChildren<Transform>(true).First(t => t.name.StartsWith("Eff_getgold_1"));
+        float angle = spark.localEulerAngles.y;
+        // AutoRotate on the prefab: 3.6 degrees a second about local Y.
+        run.Do("wait 1");
+        Assert.InRange(spark.localEulerAngles.y - angle, 3.4f, 3.8f);
+    }
+
+    [Fact]
     public void VipGlowFollowsItsFramesDrawCall()
     {
         var run = ShopTests.Lobby(false);
@@ -81,6 +99,40 @@ public class EffectsTests
         Renderer model = bag.mFishContent.GetComponentInChildren<Renderer>();
         // The model's queue sits at the name label's draw call, one step lower (add 1).
         Assert.Equal(bag.mLbName.drawCall.renderQueue - 1, model.material.renderQueue);
+    }
+
+    [Fact]
+    public void VipGlowReplaysItsParticles()
+    {
+        var run = ShopTests.Lobby(false);
+        UISprite frame = UI.GetUI<UI_Mainmenu>().mSprFrame;
+        ParticleSystem glow = frame.transform.Find("__eff_vip_frame").GetComponent<ParticleSystem>();
+        // A burst, as the inspector may set it: alone it would stop after duration + lifetime (10 s).
+        var main = glow.main;
+        main.loop = false;
+        for (int i = 0; i < 25; i++)
+        {
+            run.Do("wait 1");
+            Assert.False(glow.isStopped);
+        }
+    }
+
+    [Fact]
+    public void DraggingTurnsTheBagFishModel()
+    {
+        var run = Pond();
+        run.Do("click btn_bag");
+        run.WaitFor("lb_itemname");
+        run.Do("click item_info#8");
+        UI_YYC_Bag bag = UI.GetUI<UI_YYC_Bag>();
+        DragRotate drag = bag.mFishContent.GetComponent<DragRotate>();
+        // The turned transform is an inspector reference, which a view can't carry.
+        drag.mTfFish = bag.mFishContent;
+        Transform model = bag.mFishContent.GetChild(0);
+        float angle = model.eulerAngles.y;
+        // NGUI sends the pointer's movement as the OnDrag message: 100 pixels right turn it 30 degrees back.
+        typeof(UIDragDropItem).GetMethod("OnDrag", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(drag, new object[] { new Vector2(100, 0) });
+        Assert.Equal((angle + 330) % 360, model.eulerAngles.y, 2);
     }
 
     [Fact]

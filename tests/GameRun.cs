@@ -56,13 +56,39 @@ public class GameRun
     /// </summary>
     public string WaitFor(string text)
     {
+        return Until(screen => screen.Contains(text));
+    }
+
+    /// <summary>
+    /// Runs frames, giving the network threads real time, until done holds for the screen (at most
+    /// 10 s); returns the screen.
+    /// </summary>
+    public string Until(Func<string, bool> done)
+    {
         var clock = System.Diagnostics.Stopwatch.StartNew();
         string screen = Show();
-        while (!screen.Contains(text) && clock.Elapsed.TotalSeconds < 10)
+        while (!done(screen) && clock.Elapsed.TotalSeconds < 10)
         {
             System.Threading.Thread.Sleep(20);
             screen = Show();
         }
         return screen;
+    }
+
+    /// <summary>
+    /// Ticks the agreement and logs in: a guest's quick start, or the phone account with password 123456.
+    /// </summary>
+    public void Login(string phone = null)
+    {
+        Do("click btn_xieyi");
+        if (phone == null)
+        {
+            Do("click btn_quick_start");
+            return;
+        }
+        Do("click btn_account");
+        Do("type item_input_phone " + phone);
+        Do("type item_input_pwd 123456");
+        Do("click item_btn_ok");
     }
 }

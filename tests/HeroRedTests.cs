@@ -10,18 +10,7 @@ public class HeroRedTests
         var run = new GameRun();
         // Forgets the room a test before may have left open.
         SingleTon<FishNetAPI>.Instance.Disconnect();
-        run.Do("click btn_xieyi");
-        if (vip)
-        {
-            run.Do("click btn_account");
-            run.Do("type item_input_phone 13600136000");
-            run.Do("type item_input_pwd 123456");
-            run.Do("click item_btn_ok");
-        }
-        else
-        {
-            run.Do("click btn_quick_start");
-        }
+        run.Login(vip ? "13600136000" : null);
         run.WaitFor("05_hdsd");
         run.Do("wait 1");
         return run;

@@ -12,8 +12,7 @@ public class LobbyTests
     static GameRun Lobby()
     {
         var run = new GameRun();
-        run.Do("click btn_xieyi");
-        run.Do("click btn_quick_start");
+        run.Login();
         run.WaitFor("spr_tip_hbzb");
         return run;
     }
@@ -145,11 +144,7 @@ public class LobbyTests
     {
         var run = new GameRun();
         ShopManager.Clear();
-        run.Do("click btn_xieyi");
-        run.Do("click btn_account");
-        run.Do("type item_input_phone 13800138000");
-        run.Do("type item_input_pwd 123456");
-        run.Do("click item_btn_ok");
+        run.Login("13800138000");
         run.WaitFor("lb_novicegift_time \"23:");
         Assert.NotNull(UI.GetUI<UI_Qiandao>());
         Assert.Null(UI.GetUI<UI_NewGiftbox>());

@@ -112,6 +112,23 @@ public class MatchTests
     }
 
     [Fact]
+    public void SoloMatchWithNoScoreEndsOnTheLoseScreen()
+    {
+        var run = MatchList();
+        run.Do("click item_btn_signup#3");
+        run.WaitFor("lb_cur_pro \"0/100\"");
+        run.Do("click btn_exit");
+        run.Do("click btn_yes");
+        string screen = run.WaitFor("btn_restart");
+        Assert.Contains("lb_reset_cost \"1000\"", screen);
+        Assert.NotNull(UI.GetUI<UI_3D_MatchResultLose>());
+        Assert.Null(UI.GetUI<UI_3D_MatchResultSingle>());
+        run.Do("click btn_back");
+        run.WaitFor("05_hdsd");
+        Assert.Null(UI.GetUI<UI_3D_MatchResultLose>());
+    }
+
+    [Fact]
     public void RankTabsAndOwnRow()
     {
         var run = MatchList();

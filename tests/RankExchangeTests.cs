@@ -11,18 +11,7 @@ public class RankExchangeTests
     {
         UI.ExitAllUI();
         var run = new GameRun();
-        run.Do("click btn_xieyi");
-        if (phone == null)
-        {
-            run.Do("click btn_quick_start");
-        }
-        else
-        {
-            run.Do("click btn_account");
-            run.Do("type item_input_phone " + phone);
-            run.Do("type item_input_pwd 123456");
-            run.Do("click item_btn_ok");
-        }
+        run.Login(phone);
         run.WaitFor("btn_duihuan");
         return run;
     }

@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class RoomTests
@@ -104,6 +105,42 @@ public class RoomTests
         run.WaitFor("lb_btn_ok");
         Assert.Equal(sits + 1, Count(TestServer.Log, "SUB_GR_USER_SITDOWN TableID=65535"));
         Assert.Null(UI.GetUI<UI_ExitGame_NoItem>());
+    }
+
+    [Fact]
+    public void BigWinCounterVortexAndLockEffect()
+    {
+        var run = Room();
+        SceneLogic logic = SceneLogic.Instance;
+        // Guest2's bullet caught the shark (a big win): its 20000 gold rolls up over seat 1.
+        AnimAwardCount counter = FishGameManager.BattleUI.GetComponentInChildren<AnimAwardCount>();
+        Assert.True(counter.mObjAward_1.activeSelf);
+        Assert.False(counter.mObjAward_2.activeSelf);
+        Assert.DoesNotContain((ushort)1, logic.Fishes.Keys);
+        int shown = int.Parse(counter.mLbAward.text);
+        run.Do("wait 0.2");
+        Assert.InRange(int.Parse(counter.mLbAward.text), shown + 1, 20000);
+        // A second big win for the seat adds to the running count.
+        Assert.Same(counter, AnimAwardCount.ShowAwardCount(1, 2, 1000));
+        Assert.True(counter.mObjAward_1.activeSelf);
+        // The vortex at (3, 2) pulls fish 2 in; it ends there at scale 0 and pays its coins.
+        Fish fish = logic.Fishes[2];
+        Assert.NotNull(fish.Transform.GetComponent<BlackHoleAction>());
+        run.Do("wait 1");
+        Assert.Equal(new Vector3(3, 2, 0), fish.Position);
+        Assert.Equal(Vector3.zero, fish.Transform.localScale);
+        Assert.Null(fish.Transform.GetComponent<BlackHoleAction>());
+        Assert.Contains("spr_gold", run.Show());
+        // The counter ended; the next big win starts a new one.
+        Assert.True(counter == null);
+        Assert.NotSame(counter, AnimAwardCount.ShowAwardCount(1, 3, 500));
+        // The lock effect stays over fish 3 (the scene's centre), and stops once the fish is gone.
+        EffFollowPos eff = FishGameManager.BattleUI.GetComponentInChildren<EffFollowPos>();
+        Assert.Same(logic.Fishes[3].Transform, eff.mTarget);
+        Assert.Equal(SingleTon<SceneObjMgr>.Instance.UICamera.transform.position.x, eff.transform.position.x, 3);
+        Object.Destroy(logic.Fishes[3].Transform.gameObject);
+        run.Do("wait 0.1");
+        Assert.False(eff.enabled);
     }
 
     /// <summary>

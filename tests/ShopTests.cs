@@ -10,18 +10,7 @@ public class ShopTests
     internal static GameRun Lobby(bool phone)
     {
         var run = new GameRun();
-        run.Do("click btn_xieyi");
-        if (phone)
-        {
-            run.Do("click btn_account");
-            run.Do("type item_input_phone 13800138000");
-            run.Do("type item_input_pwd 123456");
-            run.Do("click item_btn_ok");
-        }
-        else
-        {
-            run.Do("click btn_quick_start");
-        }
+        run.Login(phone ? "13800138000" : null);
         run.WaitFor(phone ? "btn_xslb" : "btn_shop");
         return run;
     }

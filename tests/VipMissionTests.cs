@@ -12,36 +12,12 @@ public class VipMissionTests
         MissionManager.dic_task.Clear();
         MissionManager.dic_novice_task.Clear();
         var run = new GameRun();
-        run.Do("click btn_xieyi");
-        if (phone)
-        {
-            run.Do("click btn_account");
-            run.Do("type item_input_phone 13800138000");
-            run.Do("type item_input_pwd 123456");
-            run.Do("click item_btn_ok");
-        }
-        else
-        {
-            run.Do("click btn_quick_start");
-        }
-        Until(run, screen => MissionManager.dic_task.Count > 0 && MissionManager.dic_novice_task.Count > 0);
+        run.Login(phone ? "13800138000" : null);
+        run.Until(screen => MissionManager.dic_task.Count > 0 && MissionManager.dic_novice_task.Count > 0);
         run.Do("wait 1");
         return run;
     }
 
-    /// <summary>
-    /// Steps frames, giving the network real time, until done holds for the screen (at most 5 s).
-    /// </summary>
-    static string Until(GameRun run, System.Func<string, bool> done)
-    {
-        string screen = run.Show();
-        for (int i = 0; i < 250 && !done(screen); i++)
-        {
-            System.Threading.Thread.Sleep(20);
-            screen = run.Show();
-        }
-        return screen;
-    }
 
     static int Count(string screen, string text)
     {
@@ -144,7 +120,7 @@ public class VipMissionTests
         run.WaitFor("今日能量值: 40");
         Assert.DoesNotContain("SUB_GP_TASK_PROGRESS_AWARD", TestServer.Log.Substring(from));
         run.Do("click item_box_2/item_spr_box");
-        Until(run, screen => Count(screen, "item_spr_get <>") == 2);
+        run.Until(screen => Count(screen, "item_spr_get <>") == 2);
         Assert.Contains("SUB_GP_TASK_PROGRESS_AWARD UserID=1001 ConfID=2", TestServer.Log.Substring(from));
         Assert.Equal(6, MissionManager.mStatus);
     }
@@ -167,7 +143,7 @@ public class VipMissionTests
         Assert.Null(UI.GetUI<UI_Mission>());
         UI.ExitUI<UI_shop_new>();
         run.Do("click btn_renwu");
-        Until(run, screen => UI.GetUI<UI_Mission>().gameObject.activeSelf);
+        run.Until(screen => UI.GetUI<UI_Mission>().gameObject.activeSelf);
         Go(3);
         Assert.NotNull(UI.GetUI<UI_Bag>());
         Assert.Null(UI.GetUI<UI_Mission>());
@@ -194,7 +170,7 @@ public class VipMissionTests
         Assert.Contains("item_lb_award \"红包券x100\"", screen);
         Assert.Contains("item_btn_go <> *", screen);
         run.Do("click item_btn_get");
-        screen = Until(run, text => !text.Contains("item_btn_get"));
+        screen = run.Until(text => !text.Contains("item_btn_get"));
         Assert.Contains("SUB_GP_NOVICE_TASK_AWARD UserID=1002 TaskID=1", TestServer.Log);
         Assert.Equal(2, Count(screen, "item_spr_geted"));
     }
