@@ -20,7 +20,9 @@ public static class UI
             {
                 GameObject obj = new GameObject("UIRoot");
                 UnityEngine.Object.DontDestroyOnLoad(obj);
-                obj.AddComponent<Camera>();
+                // As NGUI's root for a 720-line screen: widgets in pixels, the UI camera two units high.
+                obj.transform.localScale = Vector3.one * (2f / 720f);
+                obj.AddComponent<Camera>().orthographicSize = 1f;
                 obj.AddComponent<UICamera>();
                 mUIRoot = obj.transform;
             }
