@@ -76,6 +76,15 @@ public class GameRun
     }
 
     /// <summary>
+    /// Runs frames until the server stand-in has printed text (at most 10 s), and checks that it has.
+    /// </summary>
+    public void WaitLog(string text)
+    {
+        Until(screen => TestServer.Log.Contains(text));
+        Assert.Contains(text, TestServer.Log);
+    }
+
+    /// <summary>
     /// Ticks the agreement and logs in: a guest's quick start, or the phone account with password 123456.
     /// </summary>
     public void Login(string phone = null)

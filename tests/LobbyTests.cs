@@ -17,15 +17,6 @@ public class LobbyTests
         return run;
     }
 
-    static void WaitLog(GameRun run, string text)
-    {
-        for (int i = 0; i < 300 && !TestServer.Log.Contains(text); i++)
-        {
-            Thread.Sleep(20);
-            run.Do("wait 0.03");
-        }
-        Assert.Contains(text, TestServer.Log);
-    }
 
     /// <summary>
     /// Uses a bag item of the Item page, as a player does.
@@ -78,7 +69,7 @@ public class LobbyTests
         Assert.Contains("item_lb_mul \"500-1000倍\"", screen);
         Assert.DoesNotContain("01_byxd", screen);
         run.Do("click Icon_HDXG");
-        WaitLog(run, "SUB_GR_USER_SITDOWN TableID=65535");
+        run.WaitLog("SUB_GR_USER_SITDOWN TableID=65535");
         Assert.Equal(102, UnityEngine.PlayerPrefs.GetInt("pre_server_id_", -1));
     }
 
@@ -188,7 +179,7 @@ public class LobbyTests
         run.Do("type input_feedback 希望多加几个房间");
         run.Do("click btn_submit");
         Assert.Contains("提交成功", run.Show());
-        WaitLog(run, "Question=希望多加几个房间");
+        run.WaitLog("Question=希望多加几个房间");
     }
 
     [Fact]

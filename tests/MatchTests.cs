@@ -79,7 +79,7 @@ public class MatchTests
         run.Do("click item_btn_signup");
         Assert.Contains("预计等待时间15秒", run.WaitFor("匹配中"));
         run.Do("click item_btn_cancel");
-        RoomTests.WaitLog(run, "SUB_GR_MATCHCANCEL");
+        run.WaitLog("SUB_GR_MATCHCANCEL");
         System.Threading.Thread.Sleep(200);
         run.Do("wait 0.1");
         Assert.DoesNotContain("匹配中", run.Show());
@@ -162,7 +162,7 @@ public class MatchTests
         run.Do("type input_code 123456");
         run.Do("type input_password abc123");
         run.Do("click btn_upgrade");
-        RoomTests.WaitLog(run, "tag=account_lvup");
+        run.WaitLog("tag=account_lvup");
         run.Do("wait 0.2");
         Assert.Contains("SUB_GP_TOURIST_UPGRADE UserID=1001 Accounts=13800138000", TestServer.Log);
         Assert.Null(UI.GetUI<UI_AccountUpgrade>());

@@ -55,7 +55,7 @@ public class RoomTests
         run.WaitFor("02_jjs");
         run.Do("wait 0.2");
         Assert.DoesNotContain("btn_tujian", run.Show());
-        WaitLog(run, "SUB_GR_USER_STANDUP");
+        run.WaitLog("SUB_GR_USER_STANDUP");
     }
 
     [Fact]
@@ -70,7 +70,7 @@ public class RoomTests
         Assert.DoesNotContain("3级炮台", screen);
         run.Do("click item_lv#2");
         // (the server stand-in prints this code under another name)
-        WaitLog(run, "LrCfgID=1 LrLevel=2");
+        run.WaitLog("LrCfgID=1 LrLevel=2");
 
         // A cannon locked by member level offers the gold member's unlock.
         run.Do("click btn_bag");
@@ -143,18 +143,6 @@ public class RoomTests
         Assert.False(eff.enabled);
     }
 
-    /// <summary>
-    /// Runs frames, giving the network real time, until the server stand-in has printed text (at most 5 s).
-    /// </summary>
-    public static void WaitLog(GameRun run, string text)
-    {
-        for (int i = 0; i < 250 && !TestServer.Log.Contains(text); i++)
-        {
-            System.Threading.Thread.Sleep(20);
-            run.Do("wait 0.03");
-        }
-        Assert.Contains(text, TestServer.Log);
-    }
 
     static int Count(string text, string part)
     {
