@@ -6,7 +6,8 @@ using System.Reflection;
 using UnityEngine;
 
 /// <summary>
-/// The host's commands: show, click, type, key, wait, quit.
+/// The host's commands: show, click, type, key, wait, quit; inspect and drag for what show can't
+/// print and click can't do (a node's transform and component values, a pointer's drag).
 /// </summary>
 public static class HostCommands
 {
@@ -42,6 +43,12 @@ public static class HostCommands
                     break;
                 }
                 input.GetComponent<UIInput>().value = parts.Length > 2 ? parts[2] : string.Empty;
+                break;
+            case "inspect":
+                Inspect(arg, output);
+                break;
+            case "drag":
+                Drag(arg, line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries), output);
                 break;
             case "key":
                 Input.PressKey(Enum.Parse<KeyCode>(arg));
@@ -167,8 +174,9 @@ public static class HostCommands
         UILabel label = tf.GetComponent<UILabel>();
         UIInput input = tf.GetComponent<UIInput>();
         UISprite sprite = tf.GetComponent<UISprite>();
+        SpriteRenderer sprite2d = tf.GetComponent<SpriteRenderer>();
         bool clickable = IsClickable(tf.gameObject);
-        if (label != null || input != null || sprite != null || clickable)
+        if (label != null || input != null || sprite != null || sprite2d != null || clickable)
         {
             string text = new string(' ', depth * 2) + tf.name;
             if (label != null)
@@ -183,6 +191,10 @@ public static class HostCommands
             {
                 text += " <" + sprite.spriteName + ">";
             }
+            if (sprite2d != null)
+            {
+                text += " <" + (sprite2d.sprite == null ? "" : sprite2d.sprite.name) + ">";
+            }
             if (clickable)
             {
                 text += " *";
@@ -193,6 +205,73 @@ public static class HostCommands
         for (int i = 0; i < tf.childCount; i++)
         {
             ShowNode(tf.GetChild(i), depth, output);
+        }
+    }
+
+    /// <summary>
+    /// Prints a node's local transform, then a line per component with its public values of plain
+    /// types (numbers, text, vectors, colours, rectangles, the names of referenced objects).
+    /// </summary>
+    static void Inspect(string name, TextWriter output)
+    {
+        GameObject obj = Find(name, o => true);
+        if (obj == null)
+        {
+            output.WriteLine("no node " + name);
+            return;
+        }
+        Transform tf = obj.transform;
+        output.WriteLine(PathOf(tf) + " position " + tf.localPosition + " rotation " + tf.localEulerAngles + " scale " + tf.localScale);
+        foreach (Component c in obj.GetComponents<Component>())
+        {
+            if (c is Transform)
+            {
+                continue;
+            }
+            string text = "  " + c.GetType().Name;
+            for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+            {
+                foreach (MemberInfo m in t.GetMembers(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+                {
+                    Type type = m is FieldInfo f ? f.FieldType : m is PropertyInfo p && p.GetIndexParameters().Length == 0 ? p.PropertyType : null;
+                    if (type == null || !(type.IsPrimitive || type.IsEnum || type == typeof(string) || type.Namespace == "UnityEngine" && type.IsValueType || typeof(UnityEngine.Object).IsAssignableFrom(type)))
+                    {
+                        continue;
+                    }
+                    try
+                    {
+                        object value = m is FieldInfo fi ? fi.GetValue(c) : ((PropertyInfo)m).GetValue(c);
+                        text += " " + m.Name + "=" + (value is UnityEngine.Object o ? (o != null ? o.name : "null") : value);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+            }
+            output.WriteLine(text);
+        }
+    }
+
+    /// <summary>
+    /// drag NAME DX DY: the pointer pressed on the node moves DX, DY pixels in one frame; NGUI sends
+    /// the movement as OnDrag to the node's scripts.
+    /// </summary>
+    static void Drag(string name, string[] parts, TextWriter output)
+    {
+        GameObject obj = Find(name, IsClickable);
+        if (obj == null || parts.Length < 4)
+        {
+            output.WriteLine("nothing to drag: " + name);
+            return;
+        }
+        Vector2 delta = new Vector2(float.Parse(parts[parts.Length - 2], System.Globalization.CultureInfo.InvariantCulture), float.Parse(parts[parts.Length - 1], System.Globalization.CultureInfo.InvariantCulture));
+        foreach (MonoBehaviour mb in obj.GetComponents<MonoBehaviour>())
+        {
+            MethodInfo method = mb.GetType().GetMethod("OnDrag", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof(Vector2) }, null);
+            if (method != null && mb.enabled)
+            {
+                method.Invoke(mb, new object[] { delta });
+            }
         }
     }
 }

@@ -30,7 +30,7 @@ public class Bullet
             {
                 GameObject obj = Object.Instantiate(eff, mObj.transform.parent);
                 obj.transform.position = mObj.transform.position;
-                Object.Destroy(obj, GameUtils.CalPSLife(obj, false));
+                PSLife.Begin(obj, null);
             }
         }
         Object.Destroy(mObj);

@@ -22,6 +22,6 @@ public static class YYCBubbleManager
         obj.transform.localPosition = Vector3.zero;
         obj.SetActive(true);
         GameUtils.PlayPS(obj);
-        AutoDestroy.Begin(obj, GameUtils.CalPSLife(obj, false), null);
+        PSLife.Begin(obj, null);
     }
 }

@@ -40,9 +40,14 @@ public class EffectsTests
         var run = Pond();
         run.Do("click yyc_fish_101");
         run.Do("click item_progress");
-        run.WaitFor("\nspr_gold <>");
+        run.WaitFor("\nspr_gold <gold_");
         Assert.Equal(5, Coins());
         Assert.False(Spark());
+        // Each coin spins through its sprites at 18 a second (AnimSprite, looping).
+        SpriteRenderer coin = EngineLoop.Roots.First(r => r.name == "anim_gold" && r.activeSelf).GetComponentInChildren<SpriteRenderer>(true);
+        string frame = coin.sprite.name;
+        run.Do("wait 0.1");
+        Assert.NotEqual(frame, coin.sprite.name);
         // A bounce, then a flight at GoldSpeed to the gold icon (within 3 s), where a spark shows
         // for 3 s.
         for (int i = 0; i < 30 && Coins() > 0; i++)
@@ -53,6 +58,23 @@ public class EffectsTests
         Assert.True(Spark());
         run.Do("wait 3.1");
         Assert.False(Spark());
+    }
+
+    [Fact]
+    public void PondWaterFlowsAndGoldIconsBob()
+    {
+        var run = Pond();
+        UI_YYC_MainHall hall = UI.GetUI<UI_YYC_MainHall>();
+        UITexture water = hall.mTfGameSceneBG.GetComponent<UITexture>();
+        Transform icon = hall.GetComponentsInChildren<AnimScale>().First().transform;
+        float x = water.uvRect.x;
+        float y = icon.localPosition.y;
+        // AnimUV scrolls the water 0.02 of the texture a second; AnimScale moves the icon up to
+        // 20 and back every 3.6 s.
+        run.Do("wait 1");
+        Assert.InRange(water.uvRect.x - x, 0.019f, 0.022f);
+        Assert.NotEqual(y, icon.localPosition.y);
+        Assert.InRange(icon.localPosition.y, 0f, 20f);
     }
 
     [Fact]
@@ -107,9 +129,7 @@ public class EffectsTests
         var run = ShopTests.Lobby(false);
         UISprite frame = UI.GetUI<UI_Mainmenu>().mSprFrame;
         ParticleSystem glow = frame.transform.Find("__eff_vip_frame").GetComponent<ParticleSystem>();
-        // A burst, as the inspector may set it: alone it would stop after duration + lifetime (10 s).
-        var main = glow.main;
-        main.loop = false;
+        // A burst (its view): alone it would stop after duration + lifetime (10 s).
         for (int i = 0; i < 25; i++)
         {
             run.Do("wait 1");
@@ -125,13 +145,10 @@ public class EffectsTests
         run.WaitFor("lb_itemname");
         run.Do("click item_info#8");
         UI_YYC_Bag bag = UI.GetUI<UI_YYC_Bag>();
-        DragRotate drag = bag.mFishContent.GetComponent<DragRotate>();
-        // The turned transform is an inspector reference, which a view can't carry.
-        drag.mTfFish = bag.mFishContent;
         Transform model = bag.mFishContent.GetChild(0);
         float angle = model.eulerAngles.y;
-        // NGUI sends the pointer's movement as the OnDrag message: 100 pixels right turn it 30 degrees back.
-        typeof(UIDragDropItem).GetMethod("OnDrag", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(drag, new object[] { new Vector2(100, 0) });
+        // DragRotate turns the fish content (its view's mTfFish): 100 pixels right turn it 30 degrees back.
+        run.Do("drag fish_content 100 0");
         Assert.Equal((angle + 330) % 360, model.eulerAngles.y, 2);
     }
 
@@ -142,8 +159,6 @@ public class EffectsTests
         run.Do("click btn_rank");
         run.WaitFor("self_rank");
         UIScrollView scroll = UI.GetUI<UI_Rank>().GetComponentInChildren<UIScrollView>();
-        // The scroll view's panel soft clips, as a list's panel does in the prefab.
-        scroll.panel.clipping = UIDrawCall.Clipping.SoftClip;
         run.Do("click menu_hongbao");
         run.Do("wait 0.6");
         PSOrder[] rows = scroll.GetComponentsInChildren<PSOrder>();
@@ -171,12 +186,9 @@ public class EffectsTests
         run.Do("wait 0.5");
         Assert.Equal(2, done);
 
-        // A non-looping particle effect is destroyed once it stopped, and calls back once.
+        // A non-looping particle effect (0.5 s and 0.5 s of lifetime) is destroyed once it stopped,
+        // and calls back once.
         GameObject burst = Object.Instantiate(prefab);
-        var main = burst.GetComponent<ParticleSystem>().main;
-        main.loop = false;
-        main.duration = 0.5f;
-        main.startLifetimeMultiplier = 0.5f;
         PSLife.Begin(burst, () => done++);
         run.Do("wait 0.9");
         Assert.True(burst != null);

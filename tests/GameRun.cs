@@ -20,10 +20,13 @@ public class GameRun
         }
         if (MainEntrace.Instance != null)
         {
-            // Ends the previous run: rooms left, replies already received handled, then its windows
-            // closed, which unregisters their net handlers as the game does.
+            // Ends the previous run: rooms left, plaza replies still under way dropped, replies
+            // already received handled, then its windows closed, which unregisters their net
+            // handlers as the game does.
             SingleTon<FishNetAPI>.Instance.Disconnect();
             NetClient.CloseConnect();
+            SingleTon<HttpServer>.Instance.ReConnect();
+            HttpClient.Close();
             NetEventManager.Dispatch();
             MainEntrace.Instance.ClearTick();
             UI.ExitAllUI();
