@@ -174,6 +174,14 @@ public static class HallHandle
             case NetCmdType.SUB_GP_BAG_INFO:
                 BagManager.SetItemList(pack.ToObj<CMD_UserBagInfo>());
                 break;
+            case NetCmdType.SUB_GP_QUERY_LAUNCHER:
+                // 限时拥有的炮台：炮台 ID → 到期时间
+                BagManager.mDicLauncher.Clear();
+                foreach (tagLauncherItem item in pack.ToObj<CMD_GP_LauncherRet>().LauncherList)
+                {
+                    BagManager.mDicLauncher[item.LrCfgID] = item.EndTime;
+                }
+                break;
             case NetCmdType.SUB_GP_ITEM_NOTIFY:
                 // 出售、合成、购买和赠送等候的就是这两条回复
                 Tools.HideLoad();

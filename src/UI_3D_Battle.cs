@@ -184,6 +184,9 @@ public class UI_3D_Battle : UILayer
             case "btn_hero_help":
                 UI.EnterUI<UI_HeroHelp>(GameEnum.Fish_3D);
                 break;
+            case "btn_help":
+                UI.EnterUI<UI_Help>(GameEnum.Fish_3D);
+                break;
             case "btn_exit":
                 if (HeroBossManager.IsHeroRoom)
                 {

@@ -50,6 +50,11 @@ public class UI_Bag : UILayer
                 string desc = info.number > 0 ? BagManager.GetCountStr((int)info.number) : string.Empty;
                 bool is_use = type == BagType.Cannon && GameConfig.GetLCRID() == (uint)info.item.Value0;
                 item.SetUp(info, desc, is_use ? "使用中" : string.Empty);
+                // 道具已过期时 SetUp 扣掉它，背包已经重排过一次，这一轮的格子作废
+                if (!mLoadItems.Contains(item))
+                {
+                    return;
+                }
             }
             else
             {

@@ -649,6 +649,12 @@ public class UI_Mainmenu : UILayer
             szMachineID = machine_id,
             LogonCode = UserManager.LogonCode,
         });
+        SingleTon<HttpServer>.Instance.Send(NetCmdType.SUB_GP_QUERY_LAUNCHER, new CMD_GP_LauncherReq()
+        {
+            UserID = UserManager.UserID,
+            szMachineID = machine_id,
+            LogonCode = UserManager.LogonCode,
+        });
 
         TGMatchManager.SendInviteInfo();
 

@@ -803,7 +803,7 @@ public class UI_YYC_Bag : UILayer
     /// </summary>
     void StartLvUp()//升级
     {
-        if (mSelectItem.info.vo_fry.Level >= YYCGameConfig.MaxLowLv)
+        if (mSelectItem.info.vo_fry.Level >= (mSelectItem.info.vo_fry.Type == 1 ? YYCGameConfig.MaxLowLv : YYCGameConfig.MaxHighLv))
         {
             Tools.MessageHint("鱼苗等级已达最高上限");
             return;

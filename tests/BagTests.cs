@@ -1,11 +1,14 @@
 using System;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 
 /// <summary>
 /// The bag (sample: cannons 3006 and the locked 3011; items 3001 rename, 3002 speaker x5 until 2030,
-/// 3003 member card x2, 3004 gold pack, 3005 level gift, 3007 fragments x25, 3008/3014 prizes,
-/// 3013 rage card; 3009 and 3012 to buy with gold). Each test closes its windows at its end.
+/// 3010 gift run out, 3003 member card x2, 3004 gold pack, 3005 level gift, 3007 fragments x25,
+/// 3008/3014 prizes, 3013 rage card; 3009 and 3012 to buy with gold). Each test closes its windows
+/// at its end.
 /// </summary>
 public class BagTests
 {
@@ -44,6 +47,10 @@ public class BagTests
         Assert.Contains("SUB_GP_GOODS_GET_LIST UserID=1001", TestServer.Log);
 
         screen = Open(run, "item_bag_3003");
+        // The gift 3010 had run out: it goes, and each other item keeps one of the 15 slots.
+        Assert.DoesNotContain("item_bag_3010", screen);
+        Assert.Equal(15, Regex.Matches(screen, "^item_bag", RegexOptions.Multiline).Count);
+        Assert.Equal(11, Regex.Matches(screen, "^item_bag_\\d+", RegexOptions.Multiline).Select(m => m.Value).Distinct().Count());
         Assert.Contains("item_bag_3002 <> *\n  spr_icon <item_speaker>\n  spr_desc <>\n    lb_desc \"剩余", screen);
         Assert.Contains("item_bag_3009 <> *\n  spr_icon <item_lock>\nitem_bag_3012", screen);
         Assert.Contains("lb_count \"x2\"\nlb_name \"白银会员卡(7天)\"\nlb_type \"特殊\"\nlb_desc \"使用后获得7天白银会员\"\nbtn_1 <> *\n  lb_btn_1 \"使用\"", screen);

@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
@@ -107,12 +109,21 @@ public class BdhtYycWzqTests : IDisposable
         Assert.Contains("item_cyp <> *\n  item <>\n  lb_addmoney \"+1千\"\n  lb_percent \"50.00%\"\n  spr_choose", screen);
         Assert.Contains("item_pdg <> *\n  item <>\n  lb_addmoney \"+1万\"\n  lb_percent \"9.09%\"", screen);
         Assert.Equal(BDHTManager.SelectItem.CYP, BDHTManager.CurSelectItem.SelectItemType);
+        Assert.Equal(new[] { "item_cyp" }, Chosen(screen));
 
         run.Do("click item_jmdz");
         screen = run.Show();
         Assert.Equal(BDHTManager.SelectItem.JMDZ, BDHTManager.CurSelectItem.SelectItemType);
-        Assert.DoesNotContain("lb_percent \"50.00%\"\n  spr_choose", screen);
         Assert.Contains("lb_percent \"33.33%\"\n  spr_choose", screen);
+        Assert.Equal(new[] { "item_jmdz" }, Chosen(screen));
+    }
+
+    /// <summary>
+    /// The attack tools that show their chosen marker.
+    /// </summary>
+    static string[] Chosen(string screen)
+    {
+        return Regex.Matches(screen, "(item_cyp|item_jmdz|item_sb|item_pdg) <> \\*\n(?:  [^\n]*\n){3}  spr_choose").Select(m => m.Groups[1].Value).ToArray();
     }
 
     [Fact]
@@ -325,15 +336,29 @@ public class BdhtYycWzqTests : IDisposable
     {
         var run = Bag();
         run.Do("click item_info#8");
+        ItemManager.dic_item[5003] = 99;
         run.Do("click btn_levelup");
         Assert.Contains("培养液不足", run.Show());
-
-        run.Do("click item_info#7");
+        // A box fry is capped by MaxHighLv (5), not by the gold fry's MaxLowLv (3).
+        ItemManager.dic_item[5003] = 120;
         run.Do("click btn_levelup");
         string screen = run.WaitFor("升级成功");
+        Assert.Contains("SUB_C_OPERATE_FRY UniqueCode=105 OperType=7", TestServer.Log);
+        Assert.Contains("\nlb_name \"宝箱鱼4级\"\nlb_lv \"4\"", screen);
+        Assert.Equal(20, ItemManager.GetItemCount(5003));
+
+        // A gold fry at MaxLowLv is refused, here when the cap came down under an open panel.
+        run.Do("click item_info#7");
+        YYCGameConfig.MaxLowLv = 1;
+        run.Do("click btn_levelup");
+        Assert.Contains("鱼苗等级已达最高上限", run.Show());
+        Assert.DoesNotContain("UniqueCode=104 OperType=7", TestServer.Log);
+        YYCGameConfig.MaxLowLv = 3;
+        run.Do("click btn_levelup");
+        screen = run.WaitFor("item_spr_icon <fry_gold_2>\nitem_lb_count \"x1\"");
         Assert.Contains("SUB_C_OPERATE_FRY UniqueCode=104 OperType=7", TestServer.Log);
         Assert.Contains("item_spr_icon <fry_gold_2>\nitem_lb_count \"x1\"", screen);
-        Assert.Contains("lb_name \"金币鱼2级\"", screen);
+        Assert.Contains("\nlb_name \"金币鱼2级\"\nlb_lv \"2\"", screen);
         Assert.Null(YYCGameManager.FindFry(104));
         Assert.Equal(26, ItemManager.GetItemCount(5002));
     }
@@ -401,10 +426,12 @@ public class BdhtYycWzqTests : IDisposable
     {
         var run = Pond();
         run.Do("click btn_peiyu");
-        // Three advanced potions pay for level 1 only (level 2 costs 5).
+        // 120 advanced potions pay up to level 3 (level 4 costs 125).
+        run.Do("click btn_high_add");
+        run.Do("click btn_high_add");
         run.Do("click btn_high_add");
         Assert.Contains("培养液不足", run.Show());
-        Assert.Contains("lb_high_lv \"1级\"", run.Show());
+        Assert.Contains("lb_high_lv \"3级\"", run.Show());
         YYCGameConfig.FryMaxCount = YYCGameManager.mFryList.Count;
         run.Do("click btn_chuji_one");
         Assert.Contains("鱼苗背包已满", run.Show());

@@ -166,10 +166,13 @@ public class LobbyTests
     }
 
     [Fact]
-    public void CustomerServiceTakesFeedbackOfSixCharacters()
+    public void CustomerServiceShowsContactsAndTakesFeedbackOfSixCharacters()
     {
         var run = Lobby();
         run.Do("click btn_kefu");
+        Assert.Contains("lb_qq \"100000000\"\nbtn_copy_qq <> *\nlb_wx \"service_wx01\"", run.Show());
+        run.Do("click btn_copy_wx");
+        Assert.Equal("service_wx01", PlatformSDK.NativeSDK.Clipboard);
         run.Do("click btn_QA");
         Assert.Contains("dialog_faq", run.Show());
         run.Do("click item_btn_close");
@@ -252,15 +255,5 @@ public class LobbyTests
             }
         }
         return float.NaN;
-    }
-
-    [Fact]
-    public void HelpOpensAndCloses()
-    {
-        var run = new GameRun();
-        UI.EnterUI<UI_Help>();
-        run.Do("click btn_close");
-        run.Do("wait 0.2");
-        Assert.Null(UI.GetUI<UI_Help>());
     }
 }

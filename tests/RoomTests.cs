@@ -72,10 +72,16 @@ public class RoomTests
         // (the server stand-in prints this code under another name)
         run.WaitLog("LrCfgID=1 LrLevel=2");
 
-        // A cannon locked by member level offers the gold member's unlock.
+        // The plaza owns cannon 672 to the player until 2030: it is unlocked, and picking it
+        // changes the cannon. 671's time has passed: it stays locked, and picking it sends nothing.
         run.Do("click btn_bag");
+        screen = run.Show();
+        Assert.Contains("item_spr_icon <lcr_671>\n  item_spr_select <>\n  item_lb_lock \"招财猫解锁\"", screen);
+        Assert.Contains("item_spr_icon <lcr_672>\n  item_spr_select <>\n  item_lb_lock \"\"", screen);
+        run.Do("click item_launcher#1");
         run.Do("click item_launcher#2");
-        Assert.Contains("黄金", run.Show());
+        run.WaitLog("LrCfgID=672 LrLevel=");
+        Assert.DoesNotContain("LrCfgID=671", TestServer.Log);
 
         // A room with one cannon never opens the quick bag.
         UI_3D_Bag.Clear();
@@ -83,6 +89,17 @@ public class RoomTests
         SceneLogic.Instance.RoomVo.ActiveLaunchers = new uint[] { 1 };
         run.Do("click btn_bag");
         Assert.Null(UI.GetUI<UI_3D_Bag>());
+    }
+
+    [Fact]
+    public void HelpOpensFromTheRoomAndCloses()
+    {
+        var run = Room();
+        run.Do("click btn_help");
+        Assert.NotNull(UI.GetUI<UI_Help>());
+        run.Do("click btn_close");
+        run.Do("wait 0.2");
+        Assert.Null(UI.GetUI<UI_Help>());
     }
 
     [Fact]
