@@ -116,6 +116,8 @@ public class AnimAwardCount : MonoBehaviour
     {
         if(Time.realtimeSinceStartup > _del_time - 0.8f && onFinished != null) {
             onFinished(mSeat, mTotalGold);
+            // Reported once, not on every frame until the counter is destroyed.
+            onFinished = null;
         }
         if(Time.realtimeSinceStartup > _del_time) {
             dic_award.Remove(mSeat);

@@ -99,5 +99,5 @@ public class SC_GR_TableInfo : NetCmdBase
     public ushort TableCount;
 
     [TypeInfo(1, 512)]
-    public tagTableStatus TableStatusArray;
+    public tagTableStatus[] TableStatusArray;
 };

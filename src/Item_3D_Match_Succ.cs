@@ -155,6 +155,11 @@ public class Item_3D_Match_Succ : UIItem
 		/// </summary>
 		void Update()
 		{
+			// A slot that no user filled has nothing to load.
+			if(msg_info == null)
+			{
+				return;
+			}
 			if(msg_info.UserID == UserManager.UserID)
 			{
 				if(mPro < 1)
@@ -192,7 +197,7 @@ public class Item_3D_Match_Succ : UIItem
 				CMD_GR_S_MatchLoadProcInfo cmd = pack.ToObj<CMD_GR_S_MatchLoadProcInfo>();
 				// Updates only count for this slot's user and only move forward, so the shown
 				// progress never goes back.
-				if(cmd.UserID == msg_info.UserID)
+				if(msg_info != null && cmd.UserID == msg_info.UserID)
 				{
 					float pro = cmd.Process * 0.01f;
 					if(pro > mPro)

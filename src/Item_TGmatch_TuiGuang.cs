@@ -236,7 +236,7 @@ public class Item_TGmatch_TuiGuang : UIItem
 
             mLbNickName.text = msg.NickName;
             mLbCount.text = msg.Number.ToString();
-            mLbAward.text = string.Format("{0}元", ticket);
+            mLbAward.text = string.Format("{0}元", UserManager.ToTicketStr(ticket));
         }
 
         public override void OnButtonClick(GameObject obj)

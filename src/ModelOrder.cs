@@ -19,9 +19,9 @@ public class ModelOrder : MonoBehaviour {
     }
 
     /// <summary>
-    /// Stores each material's queue relative to the first material's queue plus add. With a first
-    /// queue of 3000 and add 2, a material at 3000 gets -2 and one at 3010 gets 8. Those steps then
-    /// sit on top of the widget's queue.
+    /// Stores each material's queue relative to the first material's queue, raised by add. With a
+    /// first queue of 3000 and add 2, a material at 3000 gets 2 and one at 3010 gets 12. Those steps
+    /// then sit on top of the widget's queue.
     /// </summary>
     public void InitData(UIWidget widget, int add) {
         mTarget = widget;
@@ -31,7 +31,7 @@ public class ModelOrder : MonoBehaviour {
             // model.
             foreach (var mat in r.materials) {
                 if (first == 0) {
-                    first = mat.renderQueue + add;
+                    first = mat.renderQueue - add;
                 }
                 mRenderList.Add(mat.renderQueue - first);
                 mMaterialList.Add(mat);
@@ -52,6 +52,10 @@ public class ModelOrder : MonoBehaviour {
 
     void OnDestroy() {
         EventManager.UnRegisterEvent(GameEvent.DrawCallChange, OnEventHandle);
+        // The per-renderer instances that InitData made go with the model.
+        foreach (var mat in mMaterialList) {
+            Destroy(mat);
+        }
     }
 
     private void OnEventHandle(GameEvent type, object obj) {

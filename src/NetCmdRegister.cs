@@ -16,7 +16,7 @@ public class NetCmdRegister
 	{
 		// On bool, &= is the logical AND that does not short-circuit. Every call below runs even
 		// after an earlier one returns false, so one failed registration never skips the rest.
-		bool flag = false;
+		bool flag = true;
 		// Fishing room messages of the CS_GR_ types. Each of these codes reappears further down
 		// for other rooms' types. SUB_C_CLOCK, for example, is registered seven times in this
 		// method: here, for the ProductFry and SceneDataYYC types, the fqzs bet, both BuyPuffer

@@ -152,7 +152,8 @@ public class UI_3D_MatchBattle : UILayer
         // Each frame moves the bar by max(0.1 * deltaTime, 0.1 * gap²), so it moves fast when far
         // off and at a steady 0.1 per second when close. Lerp clamps its factor at 1, so it lands
         // exactly on the target.
-        if (mProRed.fillAmount != mTargetPro)
+        // Nothing to move towards until the first score has set the target.
+        if (mTargetPro != -1f && mProRed.fillAmount != mTargetPro)
         {
             float abs = Mathf.Abs(mProRed.fillAmount - mTargetPro);
             float p = Mathf.Lerp(mProRed.fillAmount, mTargetPro, Mathf.Max(Time.deltaTime * 0.1f / abs, abs * 0.1f));

@@ -221,13 +221,14 @@ public class UI_3D_MatchBattleSingle : UILayer
 
     void Update()
     {
-        if (mProAward.fillAmount != mTargetPro)
+        // Nothing to move towards until the first score has set the target.
+        if (mTargetPro != -1f && mProAward.fillAmount != mTargetPro)
         {
             float abs = Mathf.Abs(mProAward.fillAmount - mTargetPro);
             float p = Mathf.Lerp(mProAward.fillAmount, mTargetPro, Mathf.Max(Time.deltaTime * 0.1f / abs, abs * 0.1f));
             // The wrap takes 1 from both the value and the target, so the gap between them is
-            // kept.
-            if (mIsFull && p > 1f)
+            // kept. Lerp stops at a target of exactly 1, so reaching 1 wraps too.
+            if (mIsFull && p >= 1f)
             {
                 mIsFull = false;
                 p--;

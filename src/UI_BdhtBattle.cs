@@ -163,7 +163,7 @@ public class UI_BdhtBattle : UILayer {
         else if (BDHTManager.EnterRoomType == BDHTManager.RoomType.Junior) {
             mBuyHetunRender.material.mainTexture = mYellowTex;
         }
-        else if (BDHTManager.EnterRoomType == BDHTManager.RoomType.Middle) {
+        else if (BDHTManager.EnterRoomType == BDHTManager.RoomType.Middle || BDHTManager.EnterRoomType == BDHTManager.RoomType.High) {
             mBuyHetunRender.material.mainTexture = mRedTex;
         }
 
@@ -251,7 +251,8 @@ public class UI_BdhtBattle : UILayer {
         else if(mHeTunType == 2) {
             hetunPath = "Prefabs/UI/Hetun_Yellow";
         }
-        else if (mHeTunType == 3) {
+        else if (mHeTunType == 3 || mHeTunType == 4) {
+            // The high room's puffer (type 4) is the red one, as its room entry shows.
             hetunPath = "Prefabs/UI/Hetun_Red";
         }
 
@@ -742,8 +743,7 @@ public class UI_BdhtBattle : UILayer {
 
         if (BDHTManager.EnterRoomType == BDHTManager.RoomType.NewHand) {
             // Random.Range with ints excludes the upper bound: 5 to 15 coins here, 5 to 20 for
-            // Junior, 5 to 25 for Middle. Any other room type leaves count at 0, so no coins
-            // spawn.
+            // Junior, 5 to 25 for Middle and High.
             count = Random.Range(5, 16);
             scale = 1f;
         }
@@ -751,7 +751,7 @@ public class UI_BdhtBattle : UILayer {
             count = Random.Range(5, 21);
             scale = 1.2f;
         }
-        else if (BDHTManager.EnterRoomType == BDHTManager.RoomType.Middle) {
+        else if (BDHTManager.EnterRoomType == BDHTManager.RoomType.Middle || BDHTManager.EnterRoomType == BDHTManager.RoomType.High) {
             count = Random.Range(5, 26);
             scale = 1.5f;
         }

@@ -86,7 +86,11 @@ public class UI_Mission : UILayer
         mProEnergy.value = MissionManager.mCurEnery * 1.0f / MissionManager.mTotalEnery;
         foreach (var item in mItemBoxs)
         {
-            item.SetState(item.mIsGet, MissionManager.mCurEnery >= item.vo_award.Energy);
+            // A box without an award (hidden, or before the task reply) has no state to show.
+            if (item.vo_award != null)
+            {
+                item.SetState(item.mIsGet, MissionManager.mCurEnery >= item.vo_award.Energy);
+            }
         }
     }
     /// <summary>

@@ -115,6 +115,11 @@ public partial class UI_Redbattle : UILayer
             GameObject.Destroy(mItemList[i].mObj);
             mItemList.RemoveAt(i);
         }
+        // The spin highlight may have been on a removed view.
+        if (mPreIndex >= mItemList.Count)
+        {
+            mPreIndex = 0;
+        }
 
         mGridAward.Reposition();
         mGridAward.Reposition();

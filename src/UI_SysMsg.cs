@@ -195,7 +195,7 @@ public class UI_SysMsg : UIItem
             }
             else if (pos.x > item.mTargetX)
             {
-                pos.x -= Mathf.Max(item.mTargetX, mMoveSpd * Time.deltaTime);
+                pos.x = Mathf.Max(item.mTargetX, pos.x - mMoveSpd * Time.deltaTime);
                 item.transform.localPosition = pos;
             }
             else

@@ -167,10 +167,14 @@ public class UI_mail : UILayer
 				{
 					item_mail.SetGet(true);
 					item_mail.SetSelect(this.mSelectItem == item_mail);
-					this.mSprGet.IsGray = true;
-					this.mLbLingQu.gameObject.SetActive(false);
-					this.mLbYiLing.gameObject.SetActive(true);
-					this.mBoxGet.enabled = false;
+					// The claim button belongs to the mail on show, which may be another by now.
+					if (this.mSelectItem == item_mail)
+					{
+						this.mSprGet.IsGray = true;
+						this.mLbLingQu.gameObject.SetActive(false);
+						this.mLbYiLing.gameObject.SetActive(true);
+						this.mBoxGet.enabled = false;
+					}
 				}
 			}
 			break;

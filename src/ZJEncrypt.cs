@@ -72,14 +72,19 @@ public class ZJEncrypt
             cbEncryptData[i] = g_cbEncryptMap[cbDataChar];
         }
         cbEncryptData[wSourceLength] = 0;        
-        return Encoding.Unicode.GetString(cbEncryptData);
+        // The mapped bytes are taken as UTF-16 code units as they are, up to the terminator:
+        // decoding them would replace a unit that is not valid on its own.
+        char[] szEncryptData = new char[pszSourceData.Length];
+        System.Buffer.BlockCopy(cbEncryptData, 0, szEncryptData, 0, wSourceLength);
+        return new string(szEncryptData);
     }
 
     public static string MapCrevasse(string pszEncrypData, string pszSourceData, ushort wMaxCount)
     {
         //定义变量
         int wEncryptLength = pszEncrypData.Length;
-        byte[] cbEncryptData = Encoding.Unicode.GetBytes(pszEncrypData);
+        byte[] cbEncryptData = new byte[wEncryptLength * 2];
+        System.Buffer.BlockCopy(pszEncrypData.ToCharArray(), 0, cbEncryptData, 0, cbEncryptData.Length);
         byte[] cbSourceData = Encoding.Unicode.GetBytes(pszSourceData);
 
         //字符映射
@@ -88,8 +93,7 @@ public class ZJEncrypt
             byte cbDataChar = cbEncryptData[i];
             cbSourceData[i] = g_cbCrevasseMap[cbDataChar];
         }
-        cbSourceData[wEncryptLength] = 0;
-        
-        return Encoding.Unicode.GetString(cbSourceData);
+        // The text ends after the mapped characters, where a C string has its terminator.
+        return Encoding.Unicode.GetString(cbSourceData, 0, wEncryptLength * 2);
     }
 }

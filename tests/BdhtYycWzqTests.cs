@@ -79,6 +79,21 @@ public class BdhtYycWzqTests : IDisposable
     }
 
     [Fact]
+    public void HighRoomKeepsItsRedPuffer()
+    {
+        var run = PufferRooms();
+        run.Do("click item_room#4");
+        string screen = run.WaitFor("btn_sell");
+        Assert.Contains("SUB_GR_USER_SITDOWN TableID=4 ChairID=65535", TestServer.Log);
+        // Room 4 holds a live type-4 puffer: it is rebuilt as the red one, and a sale pays coins.
+        Assert.Contains("lb_sell_price \"250000\"", screen);
+        Assert.Contains("Hetun *", screen);
+        run.Do("click btn_sell");
+        run.Do("click btn_yes");
+        Assert.Contains("anim_bdht_sell(Clone)", run.WaitFor("anim_bdht_sell(Clone)"));
+    }
+
+    [Fact]
     public void HatchPuffer()
     {
         var run = PufferRooms();

@@ -119,8 +119,8 @@ public class EffectsTests
         run.Do("click item_info#8");
         UI_YYC_Bag bag = UI.GetUI<UI_YYC_Bag>();
         Renderer model = bag.mFishContent.GetComponentInChildren<Renderer>();
-        // The model's queue sits at the name label's draw call, one step lower (add 1).
-        Assert.Equal(bag.mLbName.drawCall.renderQueue - 1, model.material.renderQueue);
+        // The model's queue sits at the name label's draw call, one step higher (add 1).
+        Assert.Equal(bag.mLbName.drawCall.renderQueue + 1, model.material.renderQueue);
     }
 
     [Fact]

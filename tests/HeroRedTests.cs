@@ -194,6 +194,11 @@ public class HeroRedTests
         Assert.Contains("lb_lottery \"150/500\"", screen);
         Assert.Contains("再获得350积分可抽取白银宝箱", screen);
         Assert.Equal(150, RoleInfoModel.Lotterty);
+        // Tier 1 has one prize: a spin there starts from it, though the last one ended on the second.
+        run.Do("click menu_1");
+        MailTests.Reply(NetCmdType.SUB_C_DAY_LOTTERY_AWARD, new SC_GR_DayLotteryAward() { ID = 1, Index = 0 });
+        run.Do("wait 3");
+        Assert.True(UI.GetUI<UI_Redbattle>().mItemList[0].mObjSelect.activeSelf);
     }
 
     [Fact]

@@ -46,6 +46,20 @@ public class LoginFlowTests
     }
 
     [Fact]
+    public void MessagesRegisterAndCheckParamDecryptsBack()
+    {
+        Assert.True(NetCmdRegister.RegisterCmd());
+        // The logon's CheckParam is the machine ID mapped; the reverse map gives it back, also for
+        // text whose mapped bytes are not valid UTF-16 on their own (值).
+        foreach (string text in new[] { GameUtils.GetMachineID(), "值班" })
+        {
+            string check = ZJEncrypt.MapEncrypt(text, 33);
+            Assert.Equal(text.Length, check.Length);
+            Assert.Equal(text, ZJEncrypt.MapCrevasse(check, new string(' ', text.Length), 33));
+        }
+    }
+
+    [Fact]
     public void LogonFailureShowsTheServersReason()
     {
         var run = LoginDialog();

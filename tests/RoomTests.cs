@@ -140,6 +140,8 @@ public class RoomTests
         // A second big win for the seat adds to the running count.
         Assert.Same(counter, AnimAwardCount.ShowAwardCount(1, 2, 1000));
         Assert.True(counter.mObjAward_1.activeSelf);
+        int finished = 0;
+        counter.onFinished = (seat, gold) => finished++;
         // The vortex at (3, 2) pulls fish 2 in; it ends there at scale 0 and pays its coins.
         Fish fish = logic.Fishes[2];
         Assert.NotNull(fish.Transform.GetComponent<BlackHoleAction>());
@@ -148,8 +150,9 @@ public class RoomTests
         Assert.Equal(Vector3.zero, fish.Transform.localScale);
         Assert.Null(fish.Transform.GetComponent<BlackHoleAction>());
         Assert.Contains("spr_gold", run.Show());
-        // The counter ended; the next big win starts a new one.
+        // The counter ended, reporting its finish once; the next big win starts a new one.
         Assert.True(counter == null);
+        Assert.Equal(1, finished);
         Assert.NotSame(counter, AnimAwardCount.ShowAwardCount(1, 3, 500));
         // The lock effect stays over fish 3 (the scene's centre), and stops once the fish is gone.
         EffFollowPos eff = FishGameManager.BattleUI.GetComponentInChildren<EffFollowPos>();
