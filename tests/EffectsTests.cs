@@ -102,9 +102,11 @@ public class EffectsTests
         Renderer glow = frame.transform.Find("__eff_vip_frame").GetComponent<Renderer>();
         int queue = frame.drawCall.renderQueue;
         Assert.Equal(queue, glow.material.renderQueue);
-        // The rank screen reorders the panels: the lobby's draw call moves and the glow follows.
+        // The login screen's panel, before the lobby's, goes 0.1 s after the lobby opens: the
+        // lobby's draw call moves and the glow follows, also under the rank screen.
         run.Do("click btn_rank");
         run.WaitFor("self_rank");
+        run.Do("wait 0.2");
         Assert.NotEqual(queue, frame.drawCall.renderQueue);
         Assert.Equal(frame.drawCall.renderQueue, glow.material.renderQueue);
         Assert.Equal(frame.drawCall.sortingOrder, glow.sortingOrder);

@@ -10,10 +10,13 @@ using System.Net.Sockets;
 public static class TestServer
 {
     static StringWriter mLog;
+    static TextWriter mOut;
 
     public static string Log
     {
-        get { lock (mLog) { return mLog.ToString(); } }
+        // The synchronized writer locks itself on each write, so reading under the same lock
+        // never meets a write half done.
+        get { lock (mOut) { return mLog.ToString(); } }
     }
 
     public static void Start()
@@ -29,7 +32,8 @@ public static class TestServer
         string path = Path.Combine(Path.GetTempPath(), "sample_" + plaza + ".json");
         File.WriteAllText(path, text);
         mLog = new StringWriter();
-        Console.SetOut(TextWriter.Synchronized(mLog));
+        mOut = TextWriter.Synchronized(mLog);
+        Console.SetOut(mOut);
         NetCmdRegister.RegisterCmd();
         ServerData data = ServerData.Load(path);
         new PlazaServer(data).Start();
